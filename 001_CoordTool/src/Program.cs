@@ -15,7 +15,7 @@ namespace CoordTool
         /// 应用程序的主入口点。
         /// </summary>
         [STAThread]
-        static void Main()
+        static void Main(string[] args)
         {
             string startpath = Application.ExecutablePath;
             // Keeps the trailing backslash, e.g. "C:\Tools\CoordTool.exe" becomes "C:\Tools\".
@@ -48,7 +48,8 @@ namespace CoordTool
             System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.CreateSpecificCulture(Document.GetTheadLanguageString());
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            Application.Run(new frmMain());
+            // "CoordTool.exe cors" opens the CORS check window instead of the main window.
+            Application.Run(args.Length > 0 && args[0] == "cors" ? (Form)new frmCORSConvert2() : new frmMain());
         }
     }
 }

@@ -296,8 +296,8 @@ namespace CoordTool
         /// </summary>
         public void UpdateLocal()
         {
-            tbV21.InputType = QUADATIA.CoordSetCE.InputType.Alphabet;
-            tbV22.InputType = QUADATIA.CoordSetCE.InputType.Alphabet;
+            tbV21.InputType = QUADATIA.CoordSetCE.InputType.Text;
+            tbV22.InputType = QUADATIA.CoordSetCE.InputType.Text;
             if (rbXYZ2.Checked)
             {
                 tbV21.Text = X2.ToString("f4");
@@ -312,13 +312,13 @@ namespace CoordTool
             {
                 if (Document.DMSstrIndex2 == 3)
                 {
-                    tbV21.InputType = QUADATIA.CoordSetCE.InputType.Number;
-                    tbV22.InputType = QUADATIA.CoordSetCE.InputType.Number_;
+                    tbV21.InputType = QUADATIA.CoordSetCE.InputType.Latitude;
+                    tbV22.InputType = QUADATIA.CoordSetCE.InputType.Longitude;
                 }
                 else
                 {
-                    tbV21.InputType = QUADATIA.CoordSetCE.InputType.Digit;
-                    tbV22.InputType = QUADATIA.CoordSetCE.InputType.Digit;
+                    tbV21.InputType = QUADATIA.CoordSetCE.InputType.Numeric;
+                    tbV22.InputType = QUADATIA.CoordSetCE.InputType.Numeric;
                 }
                 tbV21.Text = Coord.RadianStrOut(Document.DMSstrIndex2, B2, true);
                 tbV22.Text = Coord.RadianStrOut(Document.DMSstrIndex2, L2, false);
@@ -344,8 +344,8 @@ namespace CoordTool
         /// </summary>
         public void UpdateSource()
         {
-            tbV11.InputType = QUADATIA.CoordSetCE.InputType.Alphabet;
-            tbV12.InputType = QUADATIA.CoordSetCE.InputType.Alphabet;
+            tbV11.InputType = QUADATIA.CoordSetCE.InputType.Text;
+            tbV12.InputType = QUADATIA.CoordSetCE.InputType.Text;
             if (rbXYZ1.Checked)
             {
                 tbV11.Text = X1.ToString("f4");
@@ -360,13 +360,13 @@ namespace CoordTool
             {
                 if (Document.DMSstrIndex1 == 3)
                 {
-                    tbV11.InputType = QUADATIA.CoordSetCE.InputType.Number;
-                    tbV12.InputType = QUADATIA.CoordSetCE.InputType.Number_;
+                    tbV11.InputType = QUADATIA.CoordSetCE.InputType.Latitude;
+                    tbV12.InputType = QUADATIA.CoordSetCE.InputType.Longitude;
                 }
                 else
                 {
-                    tbV11.InputType = QUADATIA.CoordSetCE.InputType.Digit;
-                    tbV12.InputType = QUADATIA.CoordSetCE.InputType.Digit;
+                    tbV11.InputType = QUADATIA.CoordSetCE.InputType.Numeric;
+                    tbV12.InputType = QUADATIA.CoordSetCE.InputType.Numeric;
                 }
                 tbV11.Text = Coord.RadianStrOut(Document.DMSstrIndex1, B1, true);
                 tbV12.Text = Coord.RadianStrOut(Document.DMSstrIndex1, L1, false);
@@ -683,8 +683,8 @@ namespace CoordTool
             tbA.Text = Document.Instance.myDatumPar.SPs.GetString2();
             tbA2.Text = par2.GetString2();
             tbA1.Text = sPare.GetString2();
-            Coord.XtoX((Coord.ConvertEnum)Coord.ConvertEnum.Bursa, sPare, ref X, ref Y, ref Z);
-            Coord.XtoX((Coord.ConvertEnum)Coord.ConvertEnum.Bursa, par2, ref X, ref Y, ref Z);
+            Coord.XtoX((Coord.ConvertEnum)Coord.ConvertEnum.ConvertMode_7Parameter, sPare, ref X, ref Y, ref Z);
+            Coord.XtoX((Coord.ConvertEnum)Coord.ConvertEnum.ConvertMode_7Parameter, par2, ref X, ref Y, ref Z);
 
             //从三参数或者七参数改正后的坐标到二维
             Coord.XtoB(tempPar.pEllipser[datumPar.LocalEllips].A, tempPar.pEllipser[datumPar.LocalEllips].F,
@@ -877,7 +877,7 @@ namespace CoordTool
             this.tbV13.data = 0D;
             resources.ApplyResources(this.tbV13, "tbV13");
             this.tbV13.ForeColor = System.Drawing.SystemColors.Highlight;
-            this.tbV13.InputType = QUADATIA.CoordSetCE.InputType.Alphabet;
+            this.tbV13.InputType = QUADATIA.CoordSetCE.InputType.Text;
             this.tbV13.Max = double.MaxValue;
             this.tbV13.Min = -2147483648D;
             this.tbV13.Name = "tbV13";
@@ -888,7 +888,7 @@ namespace CoordTool
             this.tbV12.data = 0D;
             resources.ApplyResources(this.tbV12, "tbV12");
             this.tbV12.ForeColor = System.Drawing.SystemColors.Highlight;
-            this.tbV12.InputType = QUADATIA.CoordSetCE.InputType.Digit_;
+            this.tbV12.InputType = QUADATIA.CoordSetCE.InputType.Int;
             this.tbV12.Max = double.MaxValue;
             this.tbV12.Min = -2147483648D;
             this.tbV12.Name = "tbV12";
@@ -956,7 +956,7 @@ namespace CoordTool
             this.tbV23.data = 0D;
             resources.ApplyResources(this.tbV23, "tbV23");
             this.tbV23.ForeColor = System.Drawing.Color.Brown;
-            this.tbV23.InputType = QUADATIA.CoordSetCE.InputType.Alphabet;
+            this.tbV23.InputType = QUADATIA.CoordSetCE.InputType.Text;
             this.tbV23.Max = double.MaxValue;
             this.tbV23.Min = -2147483648D;
             this.tbV23.Name = "tbV23";
@@ -973,7 +973,7 @@ namespace CoordTool
             this.tbV22.data = 0D;
             resources.ApplyResources(this.tbV22, "tbV22");
             this.tbV22.ForeColor = System.Drawing.Color.Brown;
-            this.tbV22.InputType = QUADATIA.CoordSetCE.InputType.Alphabet;
+            this.tbV22.InputType = QUADATIA.CoordSetCE.InputType.Text;
             this.tbV22.Max = double.MaxValue;
             this.tbV22.Min = -2147483648D;
             this.tbV22.Name = "tbV22";
@@ -1000,7 +1000,7 @@ namespace CoordTool
             this.tbV21.data = 0D;
             resources.ApplyResources(this.tbV21, "tbV21");
             this.tbV21.ForeColor = System.Drawing.Color.Brown;
-            this.tbV21.InputType = QUADATIA.CoordSetCE.InputType.Alphabet;
+            this.tbV21.InputType = QUADATIA.CoordSetCE.InputType.Text;
             this.tbV21.Max = double.MaxValue;
             this.tbV21.Min = -2147483648D;
             this.tbV21.Name = "tbV21";
@@ -1121,7 +1121,7 @@ namespace CoordTool
             this.tbV11.data = 0D;
             resources.ApplyResources(this.tbV11, "tbV11");
             this.tbV11.ForeColor = System.Drawing.SystemColors.Highlight;
-            this.tbV11.InputType = QUADATIA.CoordSetCE.InputType.Number;
+            this.tbV11.InputType = QUADATIA.CoordSetCE.InputType.Latitude;
             this.tbV11.Max = double.MaxValue;
             this.tbV11.Min = -2147483648D;
             this.tbV11.Name = "tbV11";

@@ -5,7 +5,7 @@ using QUADATIA.CoordSetCE;
 using System.Drawing;
 using System.IO;
 using System.Text;
-using QUADATIA.Graphic;
+using Graphic;
 using QUADATIA.CoordLib;
 using System.Text.RegularExpressions;
 using System.Reflection;
@@ -254,8 +254,8 @@ namespace CoordTool
 
         public void UpdateLocal()
         {
-            tbV21.InputType = InputType.INT;
-            tbV22.InputType = InputType.INT;
+            tbV21.InputType = InputType.Text;
+            tbV22.InputType = InputType.Text;
             if (rbXYZ2.Checked)
             {
                 tbV21.Text = X2.ToString("f4");
@@ -268,13 +268,13 @@ namespace CoordTool
             {
                 if (Document.DMSstrIndex2 == 3)
                 {
-                    tbV21.InputType = InputType.LAT;
-                    tbV22.InputType = InputType.LNG;
+                    tbV21.InputType = InputType.Latitude;
+                    tbV22.InputType = InputType.Longitude;
                 }
                 else
                 {
-                    tbV21.InputType = InputType.FLOAT;
-                    tbV22.InputType = InputType.FLOAT;
+                    tbV21.InputType = InputType.Numeric;
+                    tbV22.InputType = InputType.Numeric;
                 }
                 tbV21.Text = Coord.RadianStrOut(Document.DMSstrIndex2, B2, true);
                 tbV22.Text = Coord.RadianStrOut(Document.DMSstrIndex2, L2, false);
@@ -294,8 +294,8 @@ namespace CoordTool
 
         public void UpdateSource()
         {
-            tbV11.InputType = InputType.INT;
-            tbV12.InputType = InputType.INT;
+            tbV11.InputType = InputType.Text;
+            tbV12.InputType = InputType.Text;
             if (rbXYZ1.Checked)
             {
                 tbV11.Text = X1.ToString("f4");
@@ -308,13 +308,13 @@ namespace CoordTool
             {
                 if (Document.DMSstrIndex1 == 3)
                 {
-                    tbV11.InputType = InputType.LAT;
-                    tbV12.InputType = InputType.LNG;
+                    tbV11.InputType = InputType.Latitude;
+                    tbV12.InputType = InputType.Longitude;
                 }
                 else
                 {
-                    tbV11.InputType = InputType.FLOAT;
-                    tbV12.InputType = InputType.FLOAT;
+                    tbV11.InputType = InputType.Numeric;
+                    tbV12.InputType = InputType.Numeric;
                 }
                 tbV11.Text = Coord.RadianStrOut(Document.DMSstrIndex1, B1, true);
                 tbV12.Text = Coord.RadianStrOut(Document.DMSstrIndex1, L1, false);
@@ -810,7 +810,7 @@ namespace CoordTool
             this.tbV13.data = 0D;
             resources.ApplyResources(this.tbV13, "tbV13");
             this.tbV13.ForeColor = System.Drawing.SystemColors.Highlight;
-            this.tbV13.InputType = QUADATIA.CoordSetCE.InputType.INT;
+            this.tbV13.InputType = QUADATIA.CoordSetCE.InputType.Text;
             this.tbV13.Max = double.MaxValue;
             this.tbV13.Min = -2147483648D;
             this.tbV13.Name = "tbV13";
@@ -821,7 +821,7 @@ namespace CoordTool
             this.tbV12.data = 0D;
             resources.ApplyResources(this.tbV12, "tbV12");
             this.tbV12.ForeColor = System.Drawing.SystemColors.Highlight;
-            this.tbV12.InputType = QUADATIA.CoordSetCE.InputType.UFLOAT;
+            this.tbV12.InputType = QUADATIA.CoordSetCE.InputType.Int;
             this.tbV12.Max = double.MaxValue;
             this.tbV12.Min = -2147483648D;
             this.tbV12.Name = "tbV12";
@@ -832,7 +832,7 @@ namespace CoordTool
             this.tbV11.data = 0D;
             resources.ApplyResources(this.tbV11, "tbV11");
             this.tbV11.ForeColor = System.Drawing.SystemColors.Highlight;
-            this.tbV11.InputType = QUADATIA.CoordSetCE.InputType.LAT;
+            this.tbV11.InputType = QUADATIA.CoordSetCE.InputType.Latitude;
             this.tbV11.Max = double.MaxValue;
             this.tbV11.Min = -2147483648D;
             this.tbV11.Name = "tbV11";
@@ -900,7 +900,7 @@ namespace CoordTool
             this.tbV23.data = 0D;
             resources.ApplyResources(this.tbV23, "tbV23");
             this.tbV23.ForeColor = System.Drawing.Color.Brown;
-            this.tbV23.InputType = QUADATIA.CoordSetCE.InputType.INT;
+            this.tbV23.InputType = QUADATIA.CoordSetCE.InputType.Text;
             this.tbV23.Max = double.MaxValue;
             this.tbV23.Min = -2147483648D;
             this.tbV23.Name = "tbV23";
@@ -917,7 +917,7 @@ namespace CoordTool
             this.tbV22.data = 0D;
             resources.ApplyResources(this.tbV22, "tbV22");
             this.tbV22.ForeColor = System.Drawing.Color.Brown;
-            this.tbV22.InputType = QUADATIA.CoordSetCE.InputType.INT;
+            this.tbV22.InputType = QUADATIA.CoordSetCE.InputType.Text;
             this.tbV22.Max = double.MaxValue;
             this.tbV22.Min = -2147483648D;
             this.tbV22.Name = "tbV22";
@@ -944,7 +944,7 @@ namespace CoordTool
             this.tbV21.data = 0D;
             resources.ApplyResources(this.tbV21, "tbV21");
             this.tbV21.ForeColor = System.Drawing.Color.Brown;
-            this.tbV21.InputType = QUADATIA.CoordSetCE.InputType.INT;
+            this.tbV21.InputType = QUADATIA.CoordSetCE.InputType.Text;
             this.tbV21.Max = double.MaxValue;
             this.tbV21.Min = -2147483648D;
             this.tbV21.Name = "tbV21";

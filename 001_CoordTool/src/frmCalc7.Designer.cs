@@ -114,7 +114,7 @@ namespace CoordTool
             // tbcoord3
             // 
             this.tbcoord3.data = 0D;
-            this.tbcoord3.InputType = QUADATIA.CoordSetCE.InputType.BL_Decimal;
+            this.tbcoord3.InputType = QUADATIA.CoordSetCE.InputType.Numeric;
             resources.ApplyResources(this.tbcoord3, "tbcoord3");
             this.tbcoord3.Max = double.MaxValue;
             this.tbcoord3.Min = -2147483648D;
@@ -124,7 +124,7 @@ namespace CoordTool
             // tbcoord2
             // 
             this.tbcoord2.data = 0D;
-            this.tbcoord2.InputType = QUADATIA.CoordSetCE.InputType.BL_DDDMMSS;
+            this.tbcoord2.InputType = QUADATIA.CoordSetCE.InputType.Longitude;
             resources.ApplyResources(this.tbcoord2, "tbcoord2");
             this.tbcoord2.Max = double.MaxValue;
             this.tbcoord2.Min = -2147483648D;
@@ -134,7 +134,7 @@ namespace CoordTool
             // tbcoord1
             // 
             this.tbcoord1.data = 0D;
-            this.tbcoord1.InputType = QUADATIA.CoordSetCE.InputType.BL_DDMMSS;
+            this.tbcoord1.InputType = QUADATIA.CoordSetCE.InputType.Latitude;
             resources.ApplyResources(this.tbcoord1, "tbcoord1");
             this.tbcoord1.Max = double.MaxValue;
             this.tbcoord1.Min = -2147483648D;
@@ -200,7 +200,7 @@ namespace CoordTool
             // tbcoord6
             // 
             this.tbcoord6.data = 0D;
-            this.tbcoord6.InputType = QUADATIA.CoordSetCE.InputType.BL_Decimal;
+            this.tbcoord6.InputType = QUADATIA.CoordSetCE.InputType.Numeric;
             resources.ApplyResources(this.tbcoord6, "tbcoord6");
             this.tbcoord6.Max = double.MaxValue;
             this.tbcoord6.Min = -2147483648D;
@@ -210,7 +210,7 @@ namespace CoordTool
             // tbcoord5
             // 
             this.tbcoord5.data = 0D;
-            this.tbcoord5.InputType = QUADATIA.CoordSetCE.InputType.BL_Decimal;
+            this.tbcoord5.InputType = QUADATIA.CoordSetCE.InputType.Numeric;
             resources.ApplyResources(this.tbcoord5, "tbcoord5");
             this.tbcoord5.Max = double.MaxValue;
             this.tbcoord5.Min = -2147483648D;
@@ -220,7 +220,7 @@ namespace CoordTool
             // tbcoord4
             // 
             this.tbcoord4.data = 0D;
-            this.tbcoord4.InputType = QUADATIA.CoordSetCE.InputType.BL_Decimal;
+            this.tbcoord4.InputType = QUADATIA.CoordSetCE.InputType.Numeric;
             resources.ApplyResources(this.tbcoord4, "tbcoord4");
             this.tbcoord4.Max = double.MaxValue;
             this.tbcoord4.Min = -2147483648D;

@@ -101,13 +101,13 @@ namespace CoordTool
 
         private void rbBLH_CheckedChanged(object sender, EventArgs e)
         {
-            tbcoord1.InputType = QUADATIA.CoordSetCE.InputType.BL_Decimal;
-            tbcoord2.InputType = QUADATIA.CoordSetCE.InputType.BL_Decimal;
-            tbcoord3.InputType = QUADATIA.CoordSetCE.InputType.BL_Decimal;
+            tbcoord1.InputType = QUADATIA.CoordSetCE.InputType.Numeric;
+            tbcoord2.InputType = QUADATIA.CoordSetCE.InputType.Numeric;
+            tbcoord3.InputType = QUADATIA.CoordSetCE.InputType.Numeric;
             if (rbBLH.Checked)
             {
-                tbcoord1.InputType = QUADATIA.CoordSetCE.InputType.BL_DDMMSS;
-                tbcoord2.InputType = QUADATIA.CoordSetCE.InputType.BL_DDDMMSS;
+                tbcoord1.InputType = QUADATIA.CoordSetCE.InputType.Latitude;
+                tbcoord2.InputType = QUADATIA.CoordSetCE.InputType.Longitude;
                 lbcoord1.Text = "B:";
                 lbcoord2.Text = "L:";
                 lbcoord3.Text = "H:";
@@ -132,13 +132,13 @@ namespace CoordTool
 
         private void rbBLH2_CheckedChanged(object sender, EventArgs e)
         {
-            tbcoord4.InputType = QUADATIA.CoordSetCE.InputType.BL_Decimal;
-            tbcoord5.InputType = QUADATIA.CoordSetCE.InputType.BL_Decimal;
-            tbcoord6.InputType = QUADATIA.CoordSetCE.InputType.BL_Decimal;
+            tbcoord4.InputType = QUADATIA.CoordSetCE.InputType.Numeric;
+            tbcoord5.InputType = QUADATIA.CoordSetCE.InputType.Numeric;
+            tbcoord6.InputType = QUADATIA.CoordSetCE.InputType.Numeric;
             if (rbBLH2.Checked)
             {
-                tbcoord4.InputType = QUADATIA.CoordSetCE.InputType.BL_DDMMSS;
-                tbcoord5.InputType = QUADATIA.CoordSetCE.InputType.BL_DDDMMSS;
+                tbcoord4.InputType = QUADATIA.CoordSetCE.InputType.Latitude;
+                tbcoord5.InputType = QUADATIA.CoordSetCE.InputType.Longitude;
                 lbcoord4.Text = "B:";
                 lbcoord5.Text = "L:";
                 lbcoord6.Text = "H:";
@@ -665,7 +665,7 @@ namespace CoordTool
                 tbInfo.Text = Properties.Resources.strPointNotEnough;
                 return;
             }
-            QUADATIA.CoordLib.Coord.GetSevenPar(cz.ToArray(), QUADATIA.CoordLib.Coord.ConvertEnum.SevenPar,
+            QUADATIA.CoordLib.Coord.GetSevenPar(cz.ToArray(), QUADATIA.CoordLib.Coord.ConvertEnum.ConvertMode_7Parameter,
                     (QUADATIA.CoordLib.Coord.ProjectionEnum)Document.Instance.myDatumPar.ProjModel,
                     Document.Instance.myDatumPar.PPs,
                     Document.Instance.myTempPar.pEllipser[Document.Instance.myDatumPar.SouceEllips].A,

@@ -167,7 +167,7 @@ namespace CoordTool
             resources.ApplyResources(this.tbV13, "tbV13");
             this.tbV13.data = 0D;
             this.tbV13.ForeColor = System.Drawing.SystemColors.Highlight;
-            this.tbV13.InputType = QUADATIA.CoordSetCE.InputType.Real2;
+            this.tbV13.InputType = QUADATIA.CoordSetCE.InputType.Text;
             this.tbV13.Max = double.MaxValue;
             this.tbV13.Min = -2147483648D;
             this.tbV13.Name = "tbV13";
@@ -178,7 +178,7 @@ namespace CoordTool
             resources.ApplyResources(this.tbV12, "tbV12");
             this.tbV12.data = 0D;
             this.tbV12.ForeColor = System.Drawing.SystemColors.Highlight;
-            this.tbV12.InputType = QUADATIA.CoordSetCE.InputType.Integer;
+            this.tbV12.InputType = QUADATIA.CoordSetCE.InputType.Int;
             this.tbV12.Max = double.MaxValue;
             this.tbV12.Min = -2147483648D;
             this.tbV12.Name = "tbV12";
@@ -189,7 +189,7 @@ namespace CoordTool
             resources.ApplyResources(this.tbV11, "tbV11");
             this.tbV11.data = 0D;
             this.tbV11.ForeColor = System.Drawing.SystemColors.Highlight;
-            this.tbV11.InputType = QUADATIA.CoordSetCE.InputType.DDDMMSS;
+            this.tbV11.InputType = QUADATIA.CoordSetCE.InputType.Latitude;
             this.tbV11.Max = double.MaxValue;
             this.tbV11.Min = -2147483648D;
             this.tbV11.Name = "tbV11";
@@ -257,7 +257,7 @@ namespace CoordTool
             resources.ApplyResources(this.tbV23, "tbV23");
             this.tbV23.data = 0D;
             this.tbV23.ForeColor = System.Drawing.Color.Brown;
-            this.tbV23.InputType = QUADATIA.CoordSetCE.InputType.Real2;
+            this.tbV23.InputType = QUADATIA.CoordSetCE.InputType.Text;
             this.tbV23.Max = double.MaxValue;
             this.tbV23.Min = -2147483648D;
             this.tbV23.Name = "tbV23";
@@ -275,7 +275,7 @@ namespace CoordTool
             resources.ApplyResources(this.tbV22, "tbV22");
             this.tbV22.data = 0D;
             this.tbV22.ForeColor = System.Drawing.Color.Brown;
-            this.tbV22.InputType = QUADATIA.CoordSetCE.InputType.Real2;
+            this.tbV22.InputType = QUADATIA.CoordSetCE.InputType.Text;
             this.tbV22.Max = double.MaxValue;
             this.tbV22.Min = -2147483648D;
             this.tbV22.Name = "tbV22";
@@ -302,7 +302,7 @@ namespace CoordTool
             resources.ApplyResources(this.tbV21, "tbV21");
             this.tbV21.data = 0D;
             this.tbV21.ForeColor = System.Drawing.Color.Brown;
-            this.tbV21.InputType = QUADATIA.CoordSetCE.InputType.Real2;
+            this.tbV21.InputType = QUADATIA.CoordSetCE.InputType.Text;
             this.tbV21.Max = double.MaxValue;
             this.tbV21.Min = -2147483648D;
             this.tbV21.Name = "tbV21";

@@ -421,8 +421,8 @@ namespace CoordTool
             // Both horizontal boxes fall back to plain real input first. Only BLH mode with format
             // code 3 switches them to the DDDMMSS-style input types, and tbV23 keeps its type in
             // every mode.
-            this.tbV21.InputType = QUADATIA.CoordSetCE.InputType.Real2;
-            this.tbV22.InputType = QUADATIA.CoordSetCE.InputType.Real2;
+            this.tbV21.InputType = QUADATIA.CoordSetCE.InputType.Text;
+            this.tbV22.InputType = QUADATIA.CoordSetCE.InputType.Text;
             if (rbXYZ2.Checked)
             {
                 tbV21.Text = X2.ToString("f4");
@@ -438,13 +438,13 @@ namespace CoordTool
             {
                 if (Document.DMSstrIndex2 == 3) // DDDMMSS
                 {
-                    this.tbV21.InputType = QUADATIA.CoordSetCE.InputType.DDDMMSS;
-                    this.tbV22.InputType = QUADATIA.CoordSetCE.InputType.DDDMMSSS;
+                    this.tbV21.InputType = QUADATIA.CoordSetCE.InputType.Latitude;
+                    this.tbV22.InputType = QUADATIA.CoordSetCE.InputType.Longitude;
                 }
                 else
                 {
-                    this.tbV21.InputType = QUADATIA.CoordSetCE.InputType.Real;
-                    this.tbV22.InputType = QUADATIA.CoordSetCE.InputType.Real;
+                    this.tbV21.InputType = QUADATIA.CoordSetCE.InputType.Numeric;
+                    this.tbV22.InputType = QUADATIA.CoordSetCE.InputType.Numeric;
                 }
                 // Angles are formatted with the current target code, the same code GetxyhValue
                 // parses with in this mode.
@@ -478,8 +478,8 @@ namespace CoordTool
         {
             // Mirrors UpdateLocal for the source group, using DMSstrIndex1, cbAngleType1 and the
             // B1..Z1 and x1..h1 fields.
-            this.tbV11.InputType = QUADATIA.CoordSetCE.InputType.Real2;
-            this.tbV12.InputType = QUADATIA.CoordSetCE.InputType.Real2;
+            this.tbV11.InputType = QUADATIA.CoordSetCE.InputType.Text;
+            this.tbV12.InputType = QUADATIA.CoordSetCE.InputType.Text;
             if (rbXYZ1.Checked)
             {
                 tbV11.Text = X1.ToString("f4");
@@ -494,13 +494,13 @@ namespace CoordTool
             {
                 if (Document.DMSstrIndex1 == 3) // DDDMMSS
                 {
-                    this.tbV11.InputType = QUADATIA.CoordSetCE.InputType.DDDMMSS;
-                    this.tbV12.InputType = QUADATIA.CoordSetCE.InputType.DDDMMSSS;
+                    this.tbV11.InputType = QUADATIA.CoordSetCE.InputType.Latitude;
+                    this.tbV12.InputType = QUADATIA.CoordSetCE.InputType.Longitude;
                 }
                 else
                 {
-                    this.tbV11.InputType = QUADATIA.CoordSetCE.InputType.Real;
-                    this.tbV12.InputType = QUADATIA.CoordSetCE.InputType.Real;
+                    this.tbV11.InputType = QUADATIA.CoordSetCE.InputType.Numeric;
+                    this.tbV12.InputType = QUADATIA.CoordSetCE.InputType.Numeric;
                 }
                 tbV11.Text = Coord.RadianStrOut(Document.DMSstrIndex1, B1, true);
                 tbV12.Text = Coord.RadianStrOut(Document.DMSstrIndex1, L1, false);

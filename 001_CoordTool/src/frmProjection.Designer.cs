@@ -62,7 +62,7 @@ namespace CoordTool
             // 
             resources.ApplyResources(this.tbh1, "tbh1");
             this.tbh1.data = 0D;
-            this.tbh1.InputType = QUADATIA.CoordSetCE.InputType.Double;
+            this.tbh1.InputType = QUADATIA.CoordSetCE.InputType.Numeric;
             this.tbh1.Max = double.MaxValue;
             this.tbh1.Min = -2147483648D;
             this.tbh1.Name = "tbh1";
@@ -72,7 +72,7 @@ namespace CoordTool
             // 
             resources.ApplyResources(this.tby1, "tby1");
             this.tby1.data = 0D;
-            this.tby1.InputType = QUADATIA.CoordSetCE.InputType.Double;
+            this.tby1.InputType = QUADATIA.CoordSetCE.InputType.Numeric;
             this.tby1.Max = double.MaxValue;
             this.tby1.Min = -2147483648D;
             this.tby1.Name = "tby1";
@@ -82,7 +82,7 @@ namespace CoordTool
             // 
             resources.ApplyResources(this.tbx1, "tbx1");
             this.tbx1.data = 0D;
-            this.tbx1.InputType = QUADATIA.CoordSetCE.InputType.Double;
+            this.tbx1.InputType = QUADATIA.CoordSetCE.InputType.Numeric;
             this.tbx1.Max = double.MaxValue;
             this.tbx1.Min = -2147483648D;
             this.tbx1.Name = "tbx1";
@@ -110,7 +110,7 @@ namespace CoordTool
             // 
             resources.ApplyResources(this.tbx2, "tbx2");
             this.tbx2.data = 0D;
-            this.tbx2.InputType = QUADATIA.CoordSetCE.InputType.Double;
+            this.tbx2.InputType = QUADATIA.CoordSetCE.InputType.Numeric;
             this.tbx2.Max = double.MaxValue;
             this.tbx2.Min = -2147483648D;
             this.tbx2.Name = "tbx2";
@@ -120,7 +120,7 @@ namespace CoordTool
             // 
             resources.ApplyResources(this.tby2, "tby2");
             this.tby2.data = 0D;
-            this.tby2.InputType = QUADATIA.CoordSetCE.InputType.Double;
+            this.tby2.InputType = QUADATIA.CoordSetCE.InputType.Numeric;
             this.tby2.Max = double.MaxValue;
             this.tby2.Min = -2147483648D;
             this.tby2.Name = "tby2";
@@ -130,7 +130,7 @@ namespace CoordTool
             // 
             resources.ApplyResources(this.tbh2, "tbh2");
             this.tbh2.data = 0D;
-            this.tbh2.InputType = QUADATIA.CoordSetCE.InputType.Double;
+            this.tbh2.InputType = QUADATIA.CoordSetCE.InputType.Numeric;
             this.tbh2.Max = double.MaxValue;
             this.tbh2.Min = -2147483648D;
             this.tbh2.Name = "tbh2";
