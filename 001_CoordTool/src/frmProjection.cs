@@ -71,6 +71,8 @@ namespace CoordTool
             GeoPath = s_filepath + "GeoPath\\";
             SysPath = s_filepath + "GeoPath\\";
             ProjectPath = s_filepath + "GeoPath\\";
+            // Both sides index this ellipsoid table through their datum parameters.
+            myTempPar.pEllipser = DatumReader.ReadEllipses(SysPath + "Ellipse.csv");
         }
 
         private void button1_Click(object sender, EventArgs e)
