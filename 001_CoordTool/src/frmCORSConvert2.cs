@@ -106,7 +106,7 @@ namespace CoordTool
                 tbV23.Text = sr.ReadLine();
 
                 Document.Instance.DatumName = sr.ReadLine();
-                if (File.Exists(this.GeoPath + "\\" + Document.Instance.DatumName + ".dam"))
+                if (File.Exists((this.GeoPath + "\\" + Document.Instance.DatumName + ".dam").Replace('\\', Path.DirectorySeparatorChar)))
                 {
                     bool ret = true;
                     Document.Instance.myDatumPar = DatumReader.ReadDatumPar(

@@ -39,10 +39,12 @@ namespace QUADATIA.CoordLib
             if (v.Length < 8 + nx * ny) throw new FormatException("Grid has too few values: " + file);
             double gx = (L * 180 / Math.PI - v[2]) / (v[3] - v[2]) * (nx - 1);
             double gy = (B * 180 / Math.PI - v[4]) / (v[5] - v[4]) * (ny - 1);
-            if (gx < 0 || gy < 0 || gx > nx - 1 || gy > ny - 1)
+            if (gx < -1e-9 || gy < -1e-9 || gx > nx - 1 + 1e-9 || gy > ny - 1 + 1e-9)
             {
                 throw new ArgumentOutOfRangeException("B, L", "Point outside the geoid grid " + file);
             }
+            gx = Math.Min(Math.Max(gx, 0), nx - 1);
+            gy = Math.Min(Math.Max(gy, 0), ny - 1);
             int i0 = Math.Min((int)gx, nx - 2), j0 = Math.Min((int)gy, ny - 2);
             double u = gx - i0, w = gy - j0;
             Func<int, int, double> z = (i, j) => v[8 + j * nx + i];

@@ -61,7 +61,7 @@ namespace Algorithm
         }
 
         /// <summary>
-        /// 全选主元高斯-约当法求逆，返回新矩阵，本矩阵不变；奇异时抛出异常
+        /// 列主元高斯-约当法求逆，返回新矩阵，本矩阵不变；奇异时抛出异常
         /// </summary>
         public Matrix InvertGaussJordan()
         {
