@@ -22,11 +22,11 @@ namespace QUADATIA.CoordLib
     }
 
     /// <summary>
-    /// 投影参数(横轴墨卡托)：中央子午线(弧度)、尺度、北加常数North、东加常数Eath
+    /// 投影参数(横轴墨卡托)：中央子午线(弧度)、尺度、北加常数North、东加常数Eath；缺省同GeoPath\Default.dam
     /// </summary>
     public class QUADATIAProjectionPar
     {
-        public double CentralMeridian = 0;
+        public double CentralMeridian = 114 * Math.PI / 180;
         public double Scale = 1;
         public double North = 0;
         public double Eath = 500000;
