@@ -351,7 +351,7 @@ namespace CoordTool
                 tempy = 0;
                 temph = 0;
                 QUADATIA.CoordLib.Coord.XtoB(Document.Instance.myTempPar.pEllipser[Document.Instance.myDatumPar.SouceEllips].A, Document.Instance.myTempPar.pEllipser[Document.Instance.myDatumPar.SouceEllips].F,
-                   p.B, p.L, p.H, ref tempx, ref tempy, ref temph);
+                   p.X, p.Y, p.Z, ref tempx, ref tempy, ref temph);
                 one.B = tempx;
                 one.L = tempy;
                 one.H = temph;
@@ -365,11 +365,11 @@ namespace CoordTool
             {
                 tempx = 0;
                 tempy = 0;
-                temph = p.H;
+                temph = p.H2;
                 QUADATIA.CoordLib.Coord.Btox((QUADATIA.CoordLib.Coord.ProjectionEnum)Document.Instance.myDatumPar.ProjModel,
                     Document.Instance.myTempPar.pEllipser[Document.Instance.myDatumPar.LocalEllips].A, Document.Instance.myTempPar.pEllipser[Document.Instance.myDatumPar.LocalEllips].F,
                     Document.Instance.myDatumPar.PPs,
-                    p.x, p.y, ref temph, ref tempx, ref tempy,Document.Instance.myDatumPar.PPs.North, Document.Instance.myDatumPar.PPs.Eath);
+                    p.B2, p.L2, ref temph, ref tempx, ref tempy,Document.Instance.myDatumPar.PPs.North, Document.Instance.myDatumPar.PPs.Eath);
                 one.x = tempx;
                 one.y = tempy;
                 one.h = temph;
@@ -380,7 +380,7 @@ namespace CoordTool
                 tempy = 0;
                 temph = 0;
                 QUADATIA.CoordLib.Coord.XtoB(Document.Instance.myTempPar.pEllipser[Document.Instance.myDatumPar.LocalEllips].A, Document.Instance.myTempPar.pEllipser[Document.Instance.myDatumPar.LocalEllips].F,
-                    p.x, p.y, p.h, ref tempx, ref tempy, ref temph);
+                    p.X2, p.Y2, p.Z2, ref tempx, ref tempy, ref temph);
                 double tempx2 = 0;
                 double tempy2 = 0;
                 double temph2 = temph;
@@ -610,7 +610,7 @@ namespace CoordTool
                     }
                     break;
                 case QUADATIA.CoordLib.Coord.HFixEnum.XieBiQU:
-                    if (data.Count < 2)
+                    if (data.Count < 3)
                     {
                         tbInfo.Text = Properties.Resources.strPointNotEnoughForHeightFitting;
                         return;
@@ -1110,7 +1110,7 @@ namespace CoordTool
                         
                         QUADATIA.CoordLib.Coord.XtoB(Document.Instance.myTempPar.pEllipser[Document.Instance.myDatumPar.SouceEllips].A,
                         Document.Instance.myTempPar.pEllipser[Document.Instance.myDatumPar.SouceEllips].F,
-                        listPoint[i].B, listPoint[i].L, listPoint[i].H,
+                        listPoint[i].X, listPoint[i].Y, listPoint[i].Z,
                         ref tempB, ref tempL, ref tempH);
                         T += QUADATIA.CoordLib.Coord.Radian2DMS(3, tempB, false, false)
                         + ',' + QUADATIA.CoordLib.Coord.Radian2DMS(3, tempL, false, false)
@@ -1228,7 +1228,7 @@ namespace CoordTool
         {
             int colindex = e.ColumnIndex;
             int rowindex = e.RowIndex;
-            if (listPoint.Count == 0 || isFormLoading == true || dataGridView1.CurrentCell == null || colindex == dataGridView1.Columns[1].Index)
+            if (listPoint.Count == 0 || isFormLoading == true || dataGridView1.CurrentCell == null || colindex == dataGridView1.Columns[1].Index || dataGridView1.Rows[rowindex].Tag == null)
             {
                 return;
             }
