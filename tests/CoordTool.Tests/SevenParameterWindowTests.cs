@@ -1,0 +1,90 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using QUADATIA.CoordLib;
+using Xunit;
+
+namespace CoordTool.Tests
+{
+    /// <summary>
+    /// Job 10: frmCalc7 opened from frmMain, on points kept in points.txt.
+    /// </summary>
+    public class SevenParameterWindowTests
+    {
+        static double Value(string info, string key)
+        {
+            Match m = Regex.Match(info, Regex.Escape(key) + @"\s+(\S+)");
+            Assert.True(m.Success, key + " missing in " + info);
+            return double.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture);
+        }
+
+        [Fact]
+        public void Seven_parameters_four_parameters_and_height_fitting_from_the_points()
+        {
+            Document.lang = 0;
+            QUADATIADatumPar wuhan = LibraryTests.Wuhan();
+            DatumReader.SaveDatumPar("GeoPath/Wuhan.dam", wuhan);
+            Ui.Settings(0, 2, 3, "30:12:30.000000N", "114:45:00.000000E", "25.5000", "Wuhan");
+            QUADATIATempPar t = LibraryTests.Ellipses();
+            string[] lines = new string[6];
+            double[,] pts = { { 30.0, 114.2, 20 }, { 30.3, 114.9, 85 }, { 29.8, 114.7, 140 }, { 30.4, 114.3, 10 }, { 30.1, 114.5, 60 }, { 29.9, 114.1, 30 } };
+            for (int i = 0; i < 6; i++)
+            {
+                double B = pts[i, 0] * Math.PI / 180, L = pts[i, 1] * Math.PI / 180, x = 0, y = 0, h = 0;
+                Coord.BLHtoxyh(wuhan, t, B, L, pts[i, 2], ref x, ref y, ref h);
+                lines[i] = "P" + i + "," + Coord.Radian2DMS(3, B, false, true) + "," + Coord.Radian2DMS(3, L, false, false) + ","
+                    + pts[i, 2] + "," + x.ToString("f6", CultureInfo.InvariantCulture) + "," + y.ToString("f6", CultureInfo.InvariantCulture) + "," + h.ToString("f6", CultureInfo.InvariantCulture);
+            }
+            File.WriteAllLines("points.txt", lines);
+
+            frmMain main = new frmMain();
+            main.Show();
+            Ui.Run(() => Ui.Click(main, "btCal7_Click"), dialog => Ui.Click(dialog, "btOk_Click"));
+            frmCalc7 f = frmCalc7.Instance;
+            Assert.True(f.Visible);
+            Assert.Equal(6, f.listPoint.Count);
+
+            Ui.Click(f, "btCalc_Click");
+            string info = Ui.Text(f, "tbInfo");
+            Assert.Equal(-100.5, Value(info, "dX:"), 3);
+            Assert.Equal(200.25, Value(info, "dY:"), 3);
+            Assert.Equal(50.0, Value(info, "dZ:"), 3);
+            Assert.Equal(2.5, Value(info, "RX(sec):"), 4);
+            Assert.Equal(-1.2, Value(info, "RY(sec):"), 4);
+            Assert.Equal(3.3, Value(info, "RZ(sec):"), 4);
+            Assert.Equal(4.5, Value(info, "m(ppm):"), 4);
+            DataGridView grid = Ui.Get<DataGridView>(f, "dataGridView1");
+            for (int i = 0; i < 6; i++)
+            {
+                Assert.Equal(0, double.Parse((string)grid.Rows[i].Cells[9].Value, CultureInfo.InvariantCulture), 3);
+            }
+
+            // Quadratic height fitting needs six points: with one left out it refuses.
+            Ui.Get<ComboBox>(f, "cbHeightFixmode").SelectedIndex = 2;
+            Ui.Click(f, "btCal4h_Click");
+            Assert.Contains(Properties.Resources.strHeightFittingParameter, Ui.Text(f, "tbInfo"));
+            Assert.Contains(Properties.Resources.strHelmert2DParameter, Ui.Text(f, "tbInfo"));
+            Assert.True(Math.Abs(double.Parse((string)grid.Rows[5].Cells[11].Value, CultureInfo.InvariantCulture)) < 0.001);
+            f.listPoint[0].IsEnabled = false;
+            Ui.Click(f, "btCal4h_Click");
+            Assert.StartsWith(Properties.Resources.strPointNotEnoughForHeightFitting, Ui.Text(f, "tbInfo"));
+
+            // The delete column removes a row; with two enabled points the seven parameters are refused.
+            f.GetType().GetMethod("dataGridView1_CellContentClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(f, new object[] { grid, new DataGridViewCellEventArgs(1, 5) });
+            Assert.Equal(5, f.listPoint.Count);
+            f.listPoint[1].IsEnabled = false;
+            f.listPoint[2].IsEnabled = false;
+            Ui.Click(f, "btCalc_Click");
+            Assert.Equal(Properties.Resources.strPointNotEnough, Ui.Text(f, "tbInfo"));
+
+            // Closing only hides the window and keeps the points in points.txt.
+            f.Close();
+            Assert.False(f.Visible);
+            Assert.Equal(5, File.ReadAllLines("points.txt").Length);
+            main.Close();
+        }
+    }
+}
