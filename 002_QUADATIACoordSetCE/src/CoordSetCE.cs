@@ -239,6 +239,13 @@ namespace QUADATIA.CoordSetCE
             par.HeightModel = cbHeightModel.SelectedIndex == 2 ? 3 : cbHeightModel.SelectedIndex;
             par.HFixModel = cbHFixModel.SelectedIndex + 1;
             par.HGridFile = tbHGridFile.Text.Trim();
+            // 高程格网只能读取Surfer ASCII格网(.grd)
+            if (par.HeightModel == 3 && Path.GetExtension(par.HGridFile).ToUpper() != ".GRD")
+            {
+                MessageBox.Show(string.Format(resources.GetString("strGridNotSupported"), par.HGridFile));
+                tbHGridFile.Focus();
+                return false;
+            }
 
             DatumName = name;
             string file = ProjPath + DatumName + ".dam";

@@ -56,8 +56,11 @@ namespace CoordTool.Tests
                     }
                     else if (f.Modal && answer != null && !answered.Contains(f))
                     {
+                        // Answered from the message loop, not from this tick, so the message
+                        // boxes the answer opens are closed by the next ticks.
                         answered.Add(f);
-                        answer(f);
+                        Form dialog = f;
+                        f.BeginInvoke(new MethodInvoker(() => answer(dialog)));
                     }
                 }
             };
