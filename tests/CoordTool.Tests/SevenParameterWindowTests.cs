@@ -61,6 +61,12 @@ namespace CoordTool.Tests
                 Assert.Equal(0, double.Parse((string)grid.Rows[i].Cells[9].Value, CultureInfo.InvariantCulture), 3);
             }
 
+            // button1 hands the computed datum to the parameter dialog, whose OK saves it.
+            File.Delete("GeoPath/Calculated.dam");
+            Ui.Run(() => Ui.Click(f, "button1_Click"), dialog => Ui.Click(dialog, "btOk_Click"));
+            bool ok = true;
+            Assert.Equal(4.5, DatumReader.ReadDatumPar("GeoPath/Calculated.dam", ref ok, "GeoPath").SPs.K, 4);
+
             // Quadratic height fitting needs six points: with one left out it refuses.
             Ui.Get<ComboBox>(f, "cbHeightFixmode").SelectedIndex = 2;
             Ui.Click(f, "btCal4h_Click");
