@@ -1,7 +1,7 @@
 /*
  * Reads CoordSettings.txt from the executable's folder into Document.Instance, then sets the
  * thread's UI and formatting cultures from Document's language strings before opening the main
- * form, so the chosen language applies.
+ * form (or, with the argument cors, the CORS check window), so the chosen language applies.
  */
 using System;
 using System.Windows.Forms;
