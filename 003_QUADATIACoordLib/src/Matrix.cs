@@ -49,18 +49,6 @@ namespace Algorithm
         }
 
         /// <summary>
-        /// 转置
-        /// </summary>
-        public Matrix Transpose()
-        {
-            Matrix m = new Matrix(Cols, Rows);
-            for (int i = 0; i < Rows; i++)
-                for (int j = 0; j < Cols; j++)
-                    m[j, i] = this[i, j];
-            return m;
-        }
-
-        /// <summary>
         /// 列主元高斯-约当法求逆，返回新矩阵，本矩阵不变；奇异时抛出异常
         /// </summary>
         public Matrix InvertGaussJordan()
