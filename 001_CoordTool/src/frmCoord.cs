@@ -75,9 +75,9 @@ namespace CoordTool
         {
             // The existence check keeps Process.Start from being handed a missing path. For an
             // existing folder, the shell opens it in a file window.
-            if (System.IO.Directory.Exists(ctlCoord.ProjPath))
+            if (System.IO.Directory.Exists(ctlCoord.ProjPath.Replace('\\', System.IO.Path.DirectorySeparatorChar)))
             {
-                System.Diagnostics.Process.Start(ctlCoord.ProjPath);
+                System.Diagnostics.Process.Start(ctlCoord.ProjPath.Replace('\\', System.IO.Path.DirectorySeparatorChar));
             }
         }
     }

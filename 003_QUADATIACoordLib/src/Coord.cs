@@ -120,11 +120,6 @@ namespace QUADATIA.CoordLib
             return 0.5 * Math.Log((1 + x) / (1 - x));
         }
 
-        private static double Asinh(double x)
-        {
-            return Math.Log(x + Math.Sqrt(x * x + 1));
-        }
-
         /// <summary>
         /// 投影正算：B、L(弧度) -> 北坐标x、东坐标y；H不变
         /// </summary>
@@ -175,7 +170,10 @@ namespace QUADATIA.CoordLib
                 double ti = t * Math.Sqrt(1 + s * s) - s * Math.Sqrt(1 + t * t);
                 double dt = (t1 - ti) / Math.Sqrt(1 + ti * ti) * (1 + (1 - e2) * t * t) / ((1 - e2) * Math.Sqrt(1 + t * t));
                 t += dt;
-                if (Math.Abs(dt) < 1e-14) break;
+                if (Math.Abs(dt) < 1e-14)
+                {
+                    break;
+                }
             }
             B = Math.Atan(t);
             L = PPs.CentralMeridian + Math.Atan2(sinhEta, Math.Cos(xi1));
@@ -215,9 +213,15 @@ namespace QUADATIA.CoordLib
         {
             double k = 1 + par.K * 0.000001;
             Matrix A = new Matrix(3, 3);
-            A[0, 0] = k; A[0, 1] = par.WZ; A[0, 2] = -par.WY;
-            A[1, 0] = -par.WZ; A[1, 1] = k; A[1, 2] = par.WX;
-            A[2, 0] = par.WY; A[2, 1] = -par.WX; A[2, 2] = k;
+            A[0, 0] = k;
+            A[0, 1] = par.WZ;
+            A[0, 2] = -par.WY;
+            A[1, 0] = -par.WZ;
+            A[1, 1] = k;
+            A[1, 2] = par.WX;
+            A[2, 0] = par.WY;
+            A[2, 1] = -par.WX;
+            A[2, 2] = k;
             Matrix d = new Matrix(3, 1);
             d[0, 0] = X - par.DX;
             d[1, 0] = Y - par.DY;
@@ -302,16 +306,22 @@ namespace QUADATIA.CoordLib
         }
 
         /// <summary>
-        /// 正常高 - 椭球高：拟合(HeightModel 1，平面x0、y0处)或负的大地水准面差距(HeightModel 3，B、L处)
+        /// 正常高 - 椭球高：拟合(HeightModel 1，平面x0、y0处，按HFixModel取项)或负的大地水准面差距(HeightModel 3，B、L处)
         /// </summary>
         private static double HeightCorrection(QUADATIADatumPar datumPar, double B, double L, double x0, double y0)
         {
             if (datumPar.HeightModel == 1)
             {
-                ZHDHFixPar p = datumPar.HPs;
-                double dx = (x0 - p.X0) / 1000;
-                double dy = (y0 - p.Y0) / 1000;
-                return p.A[0] + p.A[1] * dx + p.A[2] * dy + p.A[3] * dx * dx + p.A[4] * dx * dy + p.A[5] * dy * dy;
+                QUADATIACalusH p = new QUADATIACalusH();
+                p.X = x0;
+                p.Y = y0;
+                double[] row = HFixRow(datumPar.HPs, p);
+                double dh = 0;
+                for (int j = 0; j < HFixTermCount((HFixEnum)datumPar.HFixModel); j++)
+                {
+                    dh += datumPar.HPs.A[j] * row[j];
+                }
+                return dh;
             }
             if (datumPar.HeightModel == 3)
             {
@@ -361,12 +371,16 @@ namespace QUADATIA.CoordLib
                     t[i, 1] - mt[1] - Y,
                     t[i, 2] - mt[2] - Z };
                 for (int r = 0; r < 3; r++)
+                {
                     for (int j = 0; j < 4; j++)
                     {
                         U[j, 0] += rows[r][j] * d[r];
                         for (int k = 0; k < 4; k++)
+                        {
                             N[j, k] += rows[r][j] * rows[r][k];
+                        }
                     }
+                }
             }
             Matrix sol = N.InvertGaussJordan() * U;
             par = new QUADATIASevenPar();
@@ -407,7 +421,10 @@ namespace QUADATIA.CoordLib
                 sa += x * u + y * v;
                 sb += x * v - y * u;
             }
-            if (ss == 0) throw new InvalidOperationException("Matrix singular.");
+            if (ss == 0)
+            {
+                throw new InvalidOperationException("Matrix singular.");
+            }
             double a = sa / ss, b = sb / ss;
             par = new QUADATIAFourPar();
             par.R = Math.Atan2(b, a);
@@ -422,7 +439,7 @@ namespace QUADATIA.CoordLib
         public static void GetHFixPar(QUADATIACalusH[] points, HFixEnum type, ref ZHDHFixPar par, ref Matrix matrix, ref double sum_dH1, ref double sum_dH12)
         {
             int n = points.Length;
-            int m = type == HFixEnum.XieHuiGao ? 1 : (type == HFixEnum.XieBiQU ? 3 : 6);
+            int m = HFixTermCount(type);
             par = new ZHDHFixPar();
             for (int i = 0; i < n; i++)
             {
@@ -438,7 +455,9 @@ namespace QUADATIA.CoordLib
                 {
                     U[j, 0] += row[j] * (points[i].H - points[i].Z);
                     for (int k = 0; k < m; k++)
+                    {
                         N[j, k] += row[j] * row[k];
+                    }
                 }
             }
             matrix = N.InvertGaussJordan();
@@ -469,12 +488,20 @@ namespace QUADATIA.CoordLib
             return new double[] { 1, dx, dy, dx * dx, dx * dy, dy * dy };
         }
 
+        /// <summary>
+        /// 拟合模型所用的项数(HFixRow的前几项)：常数1，平面3，二次曲面6
+        /// </summary>
+        private static int HFixTermCount(HFixEnum type)
+        {
+            return type == HFixEnum.XieHuiGao ? 1 : (type == HFixEnum.XieBiQU ? 3 : 6);
+        }
+
         #endregion
 
         #region 角度格式
 
         /// <summary>
-        /// 角度文本 -> 弧度。code：1弧度，3 DD:MM:SS.ssssss(可带N/S/E/W，无冒号时按DD.MMSS)，4十进制度，
+        /// 角度文本 -> 弧度。code：1弧度，3 DD:MM:SS.ssssss(可带N/S/E/W)，4十进制度，
         /// 5 DD.MMSSssss，6 NMEA DDMM.mmmm，7 DDMM.mmmmmm，8秒。文本无效时抛出FormatException。
         /// </summary>
         public static double GetRadian(int code, string text, bool isLatitude)
@@ -483,7 +510,10 @@ namespace QUADATIA.CoordLib
             int sign = 1;
             if (s.Length > 0 && "NSEWnsew".IndexOf(s[s.Length - 1]) >= 0)
             {
-                if ("SWsw".IndexOf(s[s.Length - 1]) >= 0) sign = -1;
+                if ("SWsw".IndexOf(s[s.Length - 1]) >= 0)
+                {
+                    sign = -1;
+                }
                 s = s.Substring(0, s.Length - 1).Trim();
             }
             if (s.StartsWith("-"))
@@ -495,26 +525,25 @@ namespace QUADATIA.CoordLib
             {
                 s = s.Substring(1);
             }
-            if (s.Length == 0 || s.StartsWith("-") || s.StartsWith("+")) throw new FormatException("Invalid angle: " + text);
+            if (s.Length == 0 || s.StartsWith("-") || s.StartsWith("+"))
+            {
+                throw new FormatException("Invalid angle: " + text);
+            }
             double deg;
             switch (code)
             {
                 case 1:
                     return sign * double.Parse(s, NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture);
                 case 3:
-                    if (s.IndexOf(':') >= 0)
+                    string[] parts = s.Split(':');
+                    if (parts.Length > 3)
                     {
-                        string[] parts = s.Split(':');
-                        if (parts.Length > 3) throw new FormatException("Invalid angle: " + text);
-                        deg = 0;
-                        for (int i = 0; i < parts.Length; i++)
-                        {
-                            deg += double.Parse(parts[i], NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture) / Math.Pow(60, i);
-                        }
+                        throw new FormatException("Invalid angle: " + text);
                     }
-                    else
+                    deg = 0;
+                    for (int i = 0; i < parts.Length; i++)
                     {
-                        deg = SexagesimalToDegree(s, 1);
+                        deg += double.Parse(parts[i], NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture) / Math.Pow(60, i);
                     }
                     break;
                 case 5:

@@ -24,7 +24,10 @@ namespace QUADATIA.CoordLib
             foreach (string line in File.ReadAllLines(FixPath(file)))
             {
                 string[] vals = line.Split(',');
-                if (line.Trim().Length == 0 || line.StartsWith("#")) continue;
+                if (line.Trim().Length == 0 || line.StartsWith("#"))
+                {
+                    continue;
+                }
                 QUADATIAEllipse ell = new QUADATIAEllipse();
                 ell.Name = vals[0].Trim();
                 ell.A = double.Parse(vals[1], CultureInfo.InvariantCulture);
@@ -59,9 +62,15 @@ namespace QUADATIA.CoordLib
                 foreach (string line in File.ReadAllLines(FixPath(file)))
                 {
                     int i = line.IndexOf('=');
-                    if (i > 0) map[line.Substring(0, i).Trim()] = line.Substring(i + 1).Trim();
+                    if (i > 0)
+                    {
+                        map[line.Substring(0, i).Trim()] = line.Substring(i + 1).Trim();
+                    }
                 }
-                Func<string, double> num = key => double.Parse(map[key], CultureInfo.InvariantCulture);
+                double num(string key)
+                {
+                    return double.Parse(map[key], CultureInfo.InvariantCulture);
+                }
                 par.SouceEllips = (int)num("SouceEllips");
                 par.LocalEllips = (int)num("LocalEllips");
                 par.ProjModel = (int)num("ProjModel");
@@ -94,13 +103,8 @@ namespace QUADATIA.CoordLib
                 par.HGridFile = map["HGridFile"];
                 if (par.HGridFile.Length > 0)
                 {
-                    switch (Path.GetExtension(par.HGridFile).ToUpper())
-                    {
-                        case ".ZGF": par.pHFixGrid.Model = 1; break;
-                        case ".GGF": par.pHFixGrid.Model = 2; break;
-                        case ".BIN": par.pHFixGrid.Model = 3; break;
-                        case ".GRD": par.pHFixGrid.Model = 4; break;
-                    }
+                    // 1 ZGF、2 GGF、3 BIN、4 GRD，其它为0
+                    par.pHFixGrid.Model = Array.IndexOf(new string[] { ".ZGF", ".GGF", ".BIN", ".GRD" }, Path.GetExtension(par.HGridFile).ToUpper()) + 1;
                     par.pHFixGrid.FilePath = FixPath(geoPath + Path.DirectorySeparatorChar + par.HGridFile);
                 }
             }

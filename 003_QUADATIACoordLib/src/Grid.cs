@@ -13,7 +13,7 @@ namespace QUADATIA.CoordLib
         private static double[] s_Values;
 
         /// <summary>
-        /// B、L为弧度；Model 4(GRD)之外的格式(ZGF、GGF、BIN)不支持，抛出异常
+        /// B、L为弧度；格网外返回NaN。Model 4(GRD)之外的格式(ZGF、GGF、BIN)不支持，抛出异常
         /// </summary>
         public static double GridFixHeight(QUADATIAHFixGrid grid, double B, double L)
         {
@@ -25,7 +25,10 @@ namespace QUADATIA.CoordLib
             if (s_File != file)
             {
                 string[] tokens = File.ReadAllText(file).Split(new char[] { ' ', '\t', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
-                if (tokens.Length < 9 || tokens[0] != "DSAA") throw new FormatException("Not a Surfer ASCII grid: " + file);
+                if (tokens.Length < 9 || tokens[0] != "DSAA")
+                {
+                    throw new FormatException("Not a Surfer ASCII grid: " + file);
+                }
                 s_Values = new double[tokens.Length - 1];
                 for (int i = 1; i < tokens.Length; i++)
                 {
@@ -36,19 +39,22 @@ namespace QUADATIA.CoordLib
             // nx ny xlo xhi ylo yhi zlo zhi，然后由南向北逐行
             double[] v = s_Values;
             int nx = (int)v[0], ny = (int)v[1];
-            if (v.Length < 8 + nx * ny) throw new FormatException("Grid has too few values: " + file);
+            if (v.Length < 8 + nx * ny)
+            {
+                throw new FormatException("Grid has too few values: " + file);
+            }
             double gx = (L * 180 / Math.PI - v[2]) / (v[3] - v[2]) * (nx - 1);
             double gy = (B * 180 / Math.PI - v[4]) / (v[5] - v[4]) * (ny - 1);
             if (gx < -1e-9 || gy < -1e-9 || gx > nx - 1 + 1e-9 || gy > ny - 1 + 1e-9)
             {
-                throw new ArgumentOutOfRangeException("B, L", "Point outside the geoid grid " + file);
+                return double.NaN;
             }
             gx = Math.Min(Math.Max(gx, 0), nx - 1);
             gy = Math.Min(Math.Max(gy, 0), ny - 1);
             int i0 = Math.Min((int)gx, nx - 2), j0 = Math.Min((int)gy, ny - 2);
             double u = gx - i0, w = gy - j0;
-            Func<int, int, double> z = (i, j) => v[8 + j * nx + i];
-            return (1 - u) * (1 - w) * z(i0, j0) + u * (1 - w) * z(i0 + 1, j0) + (1 - u) * w * z(i0, j0 + 1) + u * w * z(i0 + 1, j0 + 1);
+            int k = 8 + j0 * nx + i0;
+            return (1 - u) * (1 - w) * v[k] + u * (1 - w) * v[k + 1] + (1 - u) * w * v[k + nx] + u * w * v[k + nx + 1];
         }
     }
 }

@@ -18,33 +18,68 @@ namespace Algorithm
             elements = new double[rows, cols];
         }
 
-        public int Rows { get { return elements.GetLength(0); } }
-        public int Cols { get { return elements.GetLength(1); } }
+        public int Rows
+        {
+            get
+            {
+                return elements.GetLength(0);
+            }
+        }
+
+        public int Cols
+        {
+            get
+            {
+                return elements.GetLength(1);
+            }
+        }
 
         public double this[int row, int col]
         {
-            get { return elements[row, col]; }
-            set { elements[row, col] = value; }
+            get
+            {
+                return elements[row, col];
+            }
+            set
+            {
+                elements[row, col] = value;
+            }
         }
 
         public static Matrix operator *(Matrix a, Matrix b)
         {
-            if (a.Cols != b.Rows) throw new ArgumentException("Matrix size mismatch.");
+            if (a.Cols != b.Rows)
+            {
+                throw new ArgumentException("Matrix size mismatch.");
+            }
             Matrix m = new Matrix(a.Rows, b.Cols);
             for (int i = 0; i < a.Rows; i++)
+            {
                 for (int j = 0; j < b.Cols; j++)
+                {
                     for (int k = 0; k < a.Cols; k++)
+                    {
                         m[i, j] += a[i, k] * b[k, j];
+                    }
+                }
+            }
             return m;
         }
 
         public static Matrix operator -(Matrix a, Matrix b)
         {
-            if (a.Rows != b.Rows || a.Cols != b.Cols) throw new ArgumentException("Matrix size mismatch.");
+            if (a.Rows != b.Rows || a.Cols != b.Cols)
+            {
+                throw new ArgumentException("Matrix size mismatch.");
+            }
             Matrix m = new Matrix(a.Rows, a.Cols);
             for (int i = 0; i < a.Rows; i++)
+            {
                 for (int j = 0; j < a.Cols; j++)
+                {
                     m[i, j] = a[i, j] - b[i, j];
+                }
+            }
             return m;
         }
 
@@ -54,7 +89,10 @@ namespace Algorithm
         public Matrix InvertGaussJordan()
         {
             int n = Rows;
-            if (n != Cols) throw new InvalidOperationException("Matrix is not square.");
+            if (n != Cols)
+            {
+                throw new InvalidOperationException("Matrix is not square.");
+            }
             double[,] a = new double[n, 2 * n];
             double scale = 0;
             for (int i = 0; i < n; i++)
@@ -70,25 +108,48 @@ namespace Algorithm
             {
                 int p = c;
                 for (int r = c + 1; r < n; r++)
-                    if (Math.Abs(a[r, c]) > Math.Abs(a[p, c])) p = r;
-                if (Math.Abs(a[p, c]) <= scale * 1e-14) throw new InvalidOperationException("Matrix singular.");
+                {
+                    if (Math.Abs(a[r, c]) > Math.Abs(a[p, c]))
+                    {
+                        p = r;
+                    }
+                }
+                if (Math.Abs(a[p, c]) <= scale * 1e-14)
+                {
+                    throw new InvalidOperationException("Matrix singular.");
+                }
                 for (int j = 0; j < 2 * n; j++)
                 {
-                    double t = a[c, j]; a[c, j] = a[p, j]; a[p, j] = t;
+                    double t = a[c, j];
+                    a[c, j] = a[p, j];
+                    a[p, j] = t;
                 }
                 double d = a[c, c];
-                for (int j = 0; j < 2 * n; j++) a[c, j] /= d;
+                for (int j = 0; j < 2 * n; j++)
+                {
+                    a[c, j] /= d;
+                }
                 for (int r = 0; r < n; r++)
                 {
-                    if (r == c || a[r, c] == 0) continue;
+                    if (r == c || a[r, c] == 0)
+                    {
+                        continue;
+                    }
                     double f = a[r, c];
-                    for (int j = 0; j < 2 * n; j++) a[r, j] -= f * a[c, j];
+                    for (int j = 0; j < 2 * n; j++)
+                    {
+                        a[r, j] -= f * a[c, j];
+                    }
                 }
             }
             Matrix m = new Matrix(n, n);
             for (int i = 0; i < n; i++)
+            {
                 for (int j = 0; j < n; j++)
+                {
                     m[i, j] = a[i, n + j];
+                }
+            }
             return m;
         }
     }

@@ -16,9 +16,41 @@ namespace QUADATIA.CoordLib
         public double WZ;
         public double K;
 
-        public double sWX { get { return WX * SecondsPerRadian; } set { WX = value / SecondsPerRadian; } }
-        public double sWY { get { return WY * SecondsPerRadian; } set { WY = value / SecondsPerRadian; } }
-        public double sWZ { get { return WZ * SecondsPerRadian; } set { WZ = value / SecondsPerRadian; } }
+        public double sWX
+        {
+            get
+            {
+                return WX * SecondsPerRadian;
+            }
+            set
+            {
+                WX = value / SecondsPerRadian;
+            }
+        }
+
+        public double sWY
+        {
+            get
+            {
+                return WY * SecondsPerRadian;
+            }
+            set
+            {
+                WY = value / SecondsPerRadian;
+            }
+        }
+
+        public double sWZ
+        {
+            get
+            {
+                return WZ * SecondsPerRadian;
+            }
+            set
+            {
+                WZ = value / SecondsPerRadian;
+            }
+        }
 
         public string GetString2()
         {

@@ -26,6 +26,7 @@ namespace CoordTool.Tests
             f.Show();
 
             bool stayedOpen = true;
+            string field = null;
             var messages = Ui.Run(() => Ui.Click(f, "btCoordPara_Click"), form =>
             {
                 frmCoord dialog = (frmCoord)form;
@@ -34,6 +35,7 @@ namespace CoordTool.Tests
                 Ui.Click(dialog, "btOk_Click");
                 Find<TextBox>(dialog, "tbDatumName").Text = "Wuhan2";
                 Find<TextBox>(dialog, "tbDX").Text = "abc";
+                field = Find<GroupBox>(dialog, "gbSeven").Text + " " + Find<Label>(dialog, "lbDX").Text;
                 Ui.Click(dialog, "btOk_Click");
                 Find<TextBox>(dialog, "tbDX").Text = "-100.5";
                 Find<ComboBox>(dialog, "cbHeightModel").SelectedIndex = 2;
@@ -44,7 +46,8 @@ namespace CoordTool.Tests
             });
             Assert.True(stayedOpen);
             Assert.Equal(3, messages.Count);
-            Assert.Contains("X", messages[1]);
+            // The refusal names the box: its group and its label.
+            Assert.Contains(field, messages[1]);
             Assert.Contains("geoid.ggf", messages[2]);
             Assert.False(f.IsParaset);
             Assert.False(File.Exists("GeoPath/Wuhan2.dam"));

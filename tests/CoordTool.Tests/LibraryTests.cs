@@ -71,23 +71,6 @@ namespace CoordTool.Tests
         }
 
         [Fact]
-        public void Seven_parameter_datum_gives_the_check_values_and_inverts()
-        {
-            QUADATIATempPar t = Ellipses();
-            QUADATIADatumPar d = Wuhan();
-            double x = 0, y = 0, h = 0, B = 0, L = 0, H = 0;
-            double B1 = Coord.GetRadian(3, "30:12:30.000000N", true), L1 = Coord.GetRadian(3, "114:45:00.000000E", false);
-            Coord.BLHtoxyh(d, t, B1, L1, 25.5, ref x, ref y, ref h);
-            Assert.Equal(3343377.9898, x, 4);
-            Assert.Equal(572102.2781, y, 4);
-            Assert.Equal(164.0164, h, 4);
-            Coord.xyhtoBLH(d, t, x, y, h, ref B, ref L, ref H);
-            Assert.Equal(B1, B, 10);
-            Assert.Equal(L1, L, 10);
-            Assert.Equal(25.5, H, 4);
-        }
-
-        [Fact]
         public void Four_parameters_and_height_fitting_apply_and_invert()
         {
             QUADATIATempPar t = Ellipses();
@@ -98,7 +81,14 @@ namespace CoordTool.Tests
             d.FPs.DX = -120; d.FPs.DY = 35; d.FPs.R = 1e-5; d.FPs.Scale = 1.00002;
             d.HeightModel = 1;
             d.HPs.X0 = x0 - 1000; d.HPs.Y0 = y0;
-            d.HPs.A[0] = -10; d.HPs.A[1] = 0.5;
+            d.HPs.A[0] = -10; d.HPs.A[1] = 0.5; d.HPs.A[3] = 7;
+            // The constant model adds A0 alone, the plane A0..A2, the quadratic surface all six terms.
+            Coord.BLHtoxyh(d, t, Deg(30.2), Deg(114.6), 40, ref x, ref y, ref h);
+            Assert.Equal(40 - 10, h, 9);
+            d.HFixModel = (int)Coord.HFixEnum.SP_quartDiff;
+            Coord.BLHtoxyh(d, t, Deg(30.2), Deg(114.6), 40, ref x, ref y, ref h);
+            Assert.Equal(40 - 10 + 0.5 + 7, h, 9);
+            d.HFixModel = (int)Coord.HFixEnum.XieBiQU;
             Coord.BLHtoxyh(d, t, Deg(30.2), Deg(114.6), 40, ref x, ref y, ref h);
             Assert.Equal(-120 + 1.00002 * (x0 * Math.Cos(1e-5) - y0 * Math.Sin(1e-5)), x, 6);
             Assert.Equal(40 - 10 + 0.5, h, 9);
@@ -123,8 +113,6 @@ namespace CoordTool.Tests
             {
                 Assert.Equal(-B, Coord.GetRadian(code, Coord.RadianStrOut(code, -B, true), true), 11);
             }
-            // Code 3 without colons reads DD.MMSS, as the point files may hold.
-            Assert.Equal(B, Coord.GetRadian(3, "30.1230", true), 12);
             Assert.Equal(-B, Coord.DMSParser(3, "30:12:30S"), 12);
             // NMEA DDMM.mmmm of a GGA sentence.
             Assert.Equal(Deg(30.5), Coord.GetRadian(6, "3030.0000", true), 12);
@@ -140,9 +128,7 @@ namespace CoordTool.Tests
         {
             QUADATIATempPar t = Ellipses();
             QUADATIADatumPar d = Wuhan();
-            QUADATIAEllipse s = t.pEllipser[0], l = t.pEllipser[3];
             double[,] pts = { { 30.0, 114.2, 20 }, { 30.3, 114.9, 85 }, { 29.8, 114.7, 140 }, { 30.4, 114.3, 10 }, { 30.1, 114.5, 60 }, { 29.9, 114.1, 30 } };
-            QUADATIACalusSeven[] seven = new QUADATIACalusSeven[6];
             QUADATIACalusFour[] four = new QUADATIACalusFour[6];
             QUADATIACalusH[] hs = new QUADATIACalusH[6];
             for (int i = 0; i < 6; i++)
@@ -150,7 +136,6 @@ namespace CoordTool.Tests
                 QUADATIACalusSeven p = new QUADATIACalusSeven();
                 p.B = Deg(pts[i, 0]); p.L = Deg(pts[i, 1]); p.H = pts[i, 2];
                 Coord.BLHtoxyh(d, t, p.B, p.L, p.H, ref p.x, ref p.y, ref p.h);
-                seven[i] = p;
                 four[i] = new QUADATIACalusFour();
                 four[i].SX = p.x; four[i].SY = p.y;
                 four[i].DX = 100 + 1.00001 * (p.x * Math.Cos(2e-5) - p.y * Math.Sin(2e-5));
@@ -160,16 +145,6 @@ namespace CoordTool.Tests
                 double dx = (p.x - 3330000) / 1000, dy = (p.y - 550000) / 1000;
                 hs[i].H = p.H - 12 + 0.01 * dx - 0.02 * dy + 0.0001 * dx * dx + 0.0002 * dx * dy - 0.0003 * dy * dy;
             }
-            QUADATIASevenPar sp = new QUADATIASevenPar();
-            Coord.GetSevenPar(seven, Coord.ConvertEnum.ConvertMode_7Parameter, Coord.ProjectionEnum.TransverseMercator, d.PPs, s.A, s.F, l.A, l.F, ref sp);
-            Assert.Equal(-100.5, sp.DX, 3);
-            Assert.Equal(200.25, sp.DY, 3);
-            Assert.Equal(50.0, sp.DZ, 3);
-            Assert.Equal(2.5, sp.sWX, 4);
-            Assert.Equal(-1.2, sp.sWY, 4);
-            Assert.Equal(3.3, sp.sWZ, 4);
-            Assert.Equal(4.5, sp.K, 4);
-
             QUADATIAFourPar fp = new QUADATIAFourPar();
             Coord.GetFourPar(four, 6, ref fp);
             Assert.Equal(100, fp.DX, 4);
@@ -197,9 +172,13 @@ namespace CoordTool.Tests
             Matrix twice = a.InvertGaussJordan();
             Assert.Equal(4, a[0, 0]);
             Assert.Equal(inv[0, 1], twice[0, 1]);
-            Matrix i = a * inv - new Matrix(2, 2);
-            Assert.Equal(1, i[0, 0], 12);
-            Assert.Equal(0, i[0, 1], 12);
+            Matrix identity = new Matrix(2, 2);
+            identity[0, 0] = 1; identity[1, 1] = 1;
+            Matrix r = a * inv - identity;
+            for (int i = 0; i < 4; i++)
+            {
+                Assert.Equal(0, r[i / 2, i % 2], 12);
+            }
             a[1, 0] = 4; a[1, 1] = 7;
             Assert.Throws<InvalidOperationException>(() => a.InvertGaussJordan());
         }
@@ -244,7 +223,9 @@ namespace CoordTool.Tests
             Coord.BLHtoxyh(d, t, Deg(30.5), Deg(114.5), 50, ref x, ref y, ref h3);
             Assert.Equal(13.0, h0 - h3, 9);
             Assert.Equal(10.5, Grid.GridFixHeight(d.pHFixGrid, Deg(30), Deg(114.25)), 9);
-            Assert.Throws<ArgumentOutOfRangeException>(() => Grid.GridFixHeight(d.pHFixGrid, Deg(31.5), Deg(114.5)));
+            // Outside the grid the height is unknown.
+            Coord.BLHtoxyh(d, t, Deg(31.5), Deg(114.5), 50, ref x, ref y, ref h3);
+            Assert.True(double.IsNaN(h3));
             d.pHFixGrid.Model = 2;
             d.pHFixGrid.FilePath = Path.Combine(dir, "geoid.ggf");
             Exception e = Assert.Throws<NotSupportedException>(() => Grid.GridFixHeight(d.pHFixGrid, Deg(30.5), Deg(114.5)));

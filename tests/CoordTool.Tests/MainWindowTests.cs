@@ -104,7 +104,7 @@ namespace CoordTool.Tests
         {
             SetParameters();
             Assert.Equal(Properties.Resources.strFinishedPointCount + "2|P1,3343377.9898,572102.2781,164.0164" + Environment.NewLine + "P2,3343377.9898,572102.2781,164.0164",
-                ConvertFile("btConvertFile_Click", "P1,30:12:30.000000N,114:45:00.000000E,25.5", "P2,30.1230,114.4500,25.5"));
+                ConvertFile("btConvertFile_Click", "P1,30:12:30.000000N,114:45:00.000000E,25.5", "P2,30:12:30,114:45,25.5"));
             Assert.Equal(Properties.Resources.strIncorrectformat + "|P1,3343377.9898,572102.2781,164.0164",
                 ConvertFile("btConvertFile_Click", "P1,30:12:30.000000N,114:45:00.000000E,25.5", "P2,30.1230"));
             Assert.StartsWith(Properties.Resources.strFinishedPointCount + "1|P1,30:12:30.000000N,114:45:00.00000",

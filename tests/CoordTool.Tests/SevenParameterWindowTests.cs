@@ -20,6 +20,14 @@ namespace CoordTool.Tests
             return double.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture);
         }
 
+        static void AssertRow(DataGridViewRow row, string[] shown)
+        {
+            for (int i = 0; i < shown.Length; i++)
+            {
+                Assert.Equal(shown[i], (string)row.Cells[3 + i].Value);
+            }
+        }
+
         [Fact]
         public void Seven_parameters_four_parameters_and_height_fitting_from_the_points()
         {
@@ -86,10 +94,39 @@ namespace CoordTool.Tests
             Ui.Click(f, "btCalc_Click");
             Assert.Equal(Properties.Resources.strPointNotEnough, Ui.Text(f, "tbInfo"));
 
-            // Closing only hides the window and keeps the points in points.txt.
+            // A point typed in (source XYZ, target BLH) and each file layout show the values given.
+            QUADATIAEllipse wgs = t.pEllipser[0], kra = t.pEllipser[3];
+            double B0 = Coord.GetRadian(3, "30:12:30N", true), L0 = Coord.GetRadian(3, "114:45:00E", false);
+            double X = 0, Y = 0, Z = 0, X2 = 0, Y2 = 0, Z2 = 0, N = 0, E = 0, H2 = 10;
+            Coord.BtoX(wgs.A, wgs.F, B0, L0, 25.5, ref X, ref Y, ref Z);
+            Coord.BtoX(kra.A, kra.F, B0, L0, 10, ref X2, ref Y2, ref Z2);
+            Coord.Btox(Coord.ProjectionEnum.TransverseMercator, kra.A, kra.F, wuhan.PPs, B0, L0, ref H2, ref N, ref E, wuhan.PPs.North, wuhan.PPs.Eath);
+            string[] shown = { "30:12:30.000000N", "114:45:00.000000E", "25.5000", N.ToString("f4"), E.ToString("f4"), "10.0000" };
+            Ui.Get<RadioButton>(f, "rbXYZ").Checked = true;
+            Ui.Get<RadioButton>(f, "rbBLH2").Checked = true;
+            Ui.Get<TextBox>(f, "tbName").Text = "K1";
+            Ui.Type(f, "tbcoord1", X.ToString("R", CultureInfo.InvariantCulture));
+            Ui.Type(f, "tbcoord2", Y.ToString("R", CultureInfo.InvariantCulture));
+            Ui.Type(f, "tbcoord3", Z.ToString("R", CultureInfo.InvariantCulture));
+            Ui.Type(f, "tbcoord4", "30:12:30.000000N");
+            Ui.Type(f, "tbcoord5", "114:45:00.000000E");
+            Ui.Type(f, "tbcoord6", "10");
+            Ui.Click(f, "btAdd_Click");
+            AssertRow(grid.Rows[grid.Rows.Count - 1], shown);
+            File.WriteAllText("calc1.txt", "F1,30:12:30.000000N,114:45:00.000000E,25.5," + N.ToString("f4", CultureInfo.InvariantCulture) + "," + E.ToString("f4", CultureInfo.InvariantCulture) + ",10");
+            Assert.Empty(Ui.Run(() => Ui.Click(f, "btLoadFile_Click"), dialog => Ui.OpenFile(dialog, "calc1.txt", 1)));
+            AssertRow(grid.Rows[0], shown);
+            File.WriteAllText("calc2.txt", string.Format(CultureInfo.InvariantCulture, "F2,{0:R},{1:R},{2:R},{3:R},{4:R},{5:R}", X, Y, Z, X2, Y2, Z2));
+            Assert.Empty(Ui.Run(() => Ui.Click(f, "btLoadFile_Click"), dialog => Ui.OpenFile(dialog, "calc2.txt", 2)));
+            Assert.Equal(1, grid.Rows.Count);
+            AssertRow(grid.Rows[0], shown);
+
+            // Closing only hides the window and keeps the points in points.txt, XYZ as B, L, H.
             f.Close();
             Assert.False(f.Visible);
-            Assert.Equal(5, File.ReadAllLines("points.txt").Length);
+            string[] saved = File.ReadAllLines("points.txt")[0].Split(',');
+            Assert.Equal(B0, Coord.GetRadian(3, saved[1], true), 10);
+            Assert.Equal(25.5, double.Parse(saved[3], CultureInfo.InvariantCulture), 6);
             main.Close();
         }
     }

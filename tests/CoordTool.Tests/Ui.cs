@@ -77,6 +77,17 @@ namespace CoordTool.Tests
             return messages;
         }
 
+        /// <summary>
+        /// Answers Mono's open-file dialog with a file and the filter's position (from 1).
+        /// </summary>
+        public static void OpenFile(Form dialog, string file, int filterIndex)
+        {
+            object owner = dialog.GetType().GetField("owner", All).GetValue(dialog);
+            ((ComboBox)typeof(FileDialog).GetField("fileTypeComboBox", All).GetValue(owner)).SelectedIndex = filterIndex - 1;
+            ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", All).GetValue(owner)).Text = Path.GetFullPath(file);
+            typeof(FileDialog).GetMethod("OnClickOpenSaveButton", All).Invoke(owner, new object[] { null, EventArgs.Empty });
+        }
+
         static IEnumerable<Form> AllForms()
         {
             foreach (Form f in Application.OpenForms) yield return f;
