@@ -75,9 +75,18 @@ namespace CoordTool
         {
             // The existence check keeps Process.Start from being handed a missing path. For an
             // existing folder, the shell opens it in a file window.
-            if (System.IO.Directory.Exists(ctlCoord.ProjPath.Replace('\\', System.IO.Path.DirectorySeparatorChar)))
+            string folder = ctlCoord.ProjPath.Replace('\\', System.IO.Path.DirectorySeparatorChar);
+            if (System.IO.Directory.Exists(folder))
             {
-                System.Diagnostics.Process.Start(ctlCoord.ProjPath.Replace('\\', System.IO.Path.DirectorySeparatorChar));
+                // Mono hands a folder to no opener on Linux, so xdg-open is started by name there.
+                if (System.Environment.OSVersion.Platform == System.PlatformID.Unix)
+                {
+                    System.Diagnostics.Process.Start("xdg-open", folder);
+                }
+                else
+                {
+                    System.Diagnostics.Process.Start(folder);
+                }
             }
         }
     }
