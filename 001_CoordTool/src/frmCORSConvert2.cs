@@ -106,7 +106,7 @@ namespace CoordTool
                 tbV23.Text = sr.ReadLine();
 
                 Document.Instance.DatumName = sr.ReadLine();
-                if (File.Exists((this.GeoPath + "\\" + Document.Instance.DatumName + ".dam").Replace('\\', Path.DirectorySeparatorChar)))
+                if (File.Exists(DatumReader.FixPath(this.GeoPath + "\\" + Document.Instance.DatumName + ".dam")))
                 {
                     bool ret = true;
                     Document.Instance.myDatumPar = DatumReader.ReadDatumPar(

@@ -75,7 +75,7 @@ namespace CoordTool
         {
             // The existence check keeps Process.Start from being handed a missing path. For an
             // existing folder, the shell opens it in a file window.
-            string folder = ctlCoord.ProjPath.Replace('\\', System.IO.Path.DirectorySeparatorChar);
+            string folder = DatumReader.FixPath(ctlCoord.ProjPath);
             if (System.IO.Directory.Exists(folder))
             {
                 // Mono hands a folder to no opener on Linux, so xdg-open is started by name there.

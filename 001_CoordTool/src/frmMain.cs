@@ -191,7 +191,7 @@ namespace CoordTool
                 // A saved datum is reloaded only when its .dam file exists in GeoPath; otherwise
                 // myDatumPar keeps what the constructor loaded while DatumName holds the saved
                 // name.
-                if (File.Exists((GeoPath + "\\" + Document.Instance.DatumName + ".dam").Replace('\\', Path.DirectorySeparatorChar)))
+                if (File.Exists(DatumReader.FixPath(GeoPath + "\\" + Document.Instance.DatumName + ".dam")))
                 {
                     bool b23 = true;
                     Document.Instance.myDatumPar = DatumReader.ReadDatumPar(GeoPath + "\\" + Document.Instance.DatumName + ".dam", ref b23, GeoPath);

@@ -38,8 +38,14 @@ namespace QUADATIA.CoordSetCE
         /// </summary>
         public bool IsReadOnlyDatumName
         {
-            get { return tbDatumName.ReadOnly; }
-            set { tbDatumName.ReadOnly = value; }
+            get
+            {
+                return tbDatumName.ReadOnly;
+            }
+            set
+            {
+                tbDatumName.ReadOnly = value;
+            }
         }
 
         /// <summary>
@@ -139,7 +145,7 @@ namespace QUADATIA.CoordSetCE
 
             cbDatum.Items.Clear();
             // 路径以\分隔，在Mono下换成本系统的分隔符
-            string path = ProjPath.Replace('\\', Path.DirectorySeparatorChar);
+            string path = DatumReader.FixPath(ProjPath);
             if (Directory.Exists(path))
             {
                 string[] files = Directory.GetFiles(path, "*.dam");

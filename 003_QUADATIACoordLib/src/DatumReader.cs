@@ -13,7 +13,7 @@ namespace QUADATIA.CoordLib
         /// <summary>
         /// 把路径中的反斜杠换成本系统的分隔符
         /// </summary>
-        internal static string FixPath(string path)
+        public static string FixPath(string path)
         {
             return path.Replace('\\', Path.DirectorySeparatorChar);
         }
