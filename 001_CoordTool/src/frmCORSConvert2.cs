@@ -475,6 +475,9 @@ namespace CoordTool
             Coord.Btox((Coord.ProjectionEnum)datumPar.ProjModel, tempPar.pEllipser[datumPar.LocalEllips].A,
                 tempPar.pEllipser[datumPar.LocalEllips].F, datumPar.PPs, B2, L2, ref h2,
                 ref x2, ref y2, datumPar.PPs.North, datumPar.PPs.Eath);
+            H2 = h2;
+            Coord.BtoX(tempPar.pEllipser[datumPar.LocalEllips].A, tempPar.pEllipser[datumPar.LocalEllips].F,
+                B2, L2, H2, ref X2, ref Y2, ref Z2);
 
             UpdateLocal();
             return;

@@ -926,9 +926,11 @@ namespace CoordTool
                     path.AddLine(x + 7, y + 6, x, y - 6);
                     path.AddLine(x, y - 6, x - 7, y + 6);
                     g.FillPath(Brushes.Red,path);
+                    path.Dispose();
                     g.DrawString(listPoint[i].Name, font, blackBrush, x, y);
                 }
             }
+            blackPen.Dispose();
         }
         private int x = 0;
         private int y = 0;

@@ -658,6 +658,24 @@ namespace CoordTool
         }
 
         /// <summary>
+        /// Opens the output file of a file conversion. A path that cannot be written releases the
+        /// input again, shows an invalid-input message and gives null.
+        /// </summary>
+        private StreamWriter OpenOutput(StreamReader sr)
+        {
+            try
+            {
+                return new StreamWriter(tbConverFileOutputPath.Text);
+            }
+            catch (Exception)
+            {
+                sr.Close();
+                MessageBox.Show(Properties.Resources.strInvalidInput);
+                return null;
+            }
+        }
+
+        /// <summary>
         /// 将BL(或BLH)转换成平面文件
         /// </summary>
         /// <param name="sender"></param>
@@ -672,7 +690,11 @@ namespace CoordTool
             // Input is decoded with the system default code page. The output file is created or
             // emptied as soon as it is opened, before any line is checked.
             StreamReader sr = new StreamReader(tbConverFileInputPath.Text, Encoding.Default);
-            StreamWriter sw = new StreamWriter(tbConverFileOutputPath.Text);
+            StreamWriter sw = OpenOutput(sr);
+            if (sw == null)
+            {
+                return;
+            }
 
 
             //按坐标格式输出
@@ -751,7 +773,11 @@ namespace CoordTool
             // Reverse batch: reads name,x,y,h and writes name,B,L,H with angles formatted by code
             // 3, the same code btConvertFile reads.
             StreamReader sr = new StreamReader(tbConverFileInputPath.Text, Encoding.Default);
-            StreamWriter sw = new StreamWriter(tbConverFileOutputPath.Text);
+            StreamWriter sw = OpenOutput(sr);
+            if (sw == null)
+            {
+                return;
+            }
             try
             {
 
@@ -1021,7 +1047,11 @@ namespace CoordTool
                 return;
             }
             StreamReader sr = new StreamReader(tbConverFileInputPath.Text, Encoding.Default);
-            StreamWriter sw = new StreamWriter(tbConverFileOutputPath.Text);
+            StreamWriter sw = OpenOutput(sr);
+            if (sw == null)
+            {
+                return;
+            }
 
 
             //按坐标格式输出
@@ -1042,14 +1072,14 @@ namespace CoordTool
                         string name;
                         double B, L, h;
                         double x, y, H;
-                        // The NMEA GGA fields used are: 1, the UTC time, as the point name; 2,
-                        // latitude; 4, longitude; 9, antenna altitude; 6, fix quality and 7,
-                        // satellite count, which are copied through unchanged.
+                        // The NMEA GGA fields used are: 1, the UTC time, as the point name; 2 and
+                        // 3, latitude and N/S; 4 and 5, longitude and E/W; 9, antenna altitude; 6,
+                        // fix quality and 7, satellite count, which are copied through unchanged.
                         name = vals[1];
                         // Latitude and longitude are parsed with format code 6, not the code 3 of
-                        // the point files.
-                        B = Coord.GetRadian(6, vals[2], true);
-                        L = Coord.GetRadian(6, vals[4], false);
+                        // the point files; S and W make them negative.
+                        B = Coord.GetRadian(6, vals[2] + vals[3], true);
+                        L = Coord.GetRadian(6, vals[4] + vals[5], false);
                         h = Convert.ToDouble(vals[9]);
                         x = 0;
                         y = 0;

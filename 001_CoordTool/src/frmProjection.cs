@@ -223,7 +223,18 @@ namespace CoordTool
             // Input is read in the system's default ANSI code page. The writer creates or
             // overwrites outputpath.
             System.IO.StreamReader theReader = new System.IO.StreamReader(inputpath, System.Text.Encoding.Default);
-            System.IO.StreamWriter theWriter = new System.IO.StreamWriter(outputpath);
+            System.IO.StreamWriter theWriter;
+            try
+            {
+                theWriter = new System.IO.StreamWriter(outputpath);
+            }
+            catch (Exception)
+            {
+                // An output path that cannot be written releases the input again.
+                theReader.Close();
+                MessageBox.Show(Properties.Resources.strInvalidInput);
+                return;
+            }
             int ncountpoints = 0;
             try
             {
@@ -260,7 +271,12 @@ namespace CoordTool
                         i_y2 = 0.0;
                         i_h2 = 0.0;
 
-                        this.xy12xy2(i_x, i_y, i_h, ref  i_x2, ref  i_y2, ref  i_h2);
+                        // A conversion that fails stops the run as a bad line does.
+                        if (this.xy12xy2(i_x, i_y, i_h, ref  i_x2, ref  i_y2, ref  i_h2) < 0)
+                        {
+                            MessageBox.Show(Properties.Resources.strInvalidInput);
+                            return;
+                        }
 
                         outputstring = "";
                         outputstring = i_pointname + "," + i_x2.ToString("f4") + "," + i_y2.ToString("f4") + "," + i_h2.ToString("f4");

@@ -110,9 +110,10 @@ namespace CoordTool.Tests
             Assert.StartsWith(Properties.Resources.strFinishedPointCount + "1|P1,30:12:30.000000N,114:45:00.00000",
                 ConvertFile("btConvertFile2_Click", "P1,3343377.9898,572102.2781,164.0164"));
             string gga = ConvertFile("button1_Click", "$GPRMC,023000.00,A,3012.5000,N,11445.0000,E,0.0,0.0,181226,,,A*00",
-                "$GPGGA,023000.00,3012.5000,N,11445.0000,E,4,12,0.9,25.5,M,-10.0,M,,*00");
-            Assert.StartsWith(Properties.Resources.strFinishedPointCount + "1|023000.00,0.52723487820", gga);
-            Assert.EndsWith(",25.5,3343377.9898,572102.2781,164.0164,4,12", gga);
+                "$GPGGA,023000.00,3012.5000,N,11445.0000,E,4,12,0.9,25.5,M,-10.0,M,,*00",
+                "$GPGGA,023001.00,3012.5000,S,11445.0000,W,4,12,0.9,25.5,M,-10.0,M,,*00");
+            Assert.StartsWith(Properties.Resources.strFinishedPointCount + "2|023000.00,0.52723487820", gga);
+            Assert.Contains(",25.5,3343377.9898,572102.2781,164.0164,4,12" + Environment.NewLine + "023001.00,-0.52723487820662,-2.00276531666349,", gga);
             File.Delete("in.txt");
             Assert.Equal(new string[] { Properties.Resources.strFileNotExist }, Ui.Run(() => Ui.Click(f, "btConvertFile_Click")));
         }

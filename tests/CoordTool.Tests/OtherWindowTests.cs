@@ -48,6 +48,15 @@ namespace CoordTool.Tests
             Ui.Get<TextBox>(p, "tbConverFileOutputPath").Text = "zone_out.txt";
             Assert.Equal(new string[] { Properties.Resources.strIncorrectformat }, Ui.Run(() => Ui.Click(p, "btFileconvert_Click")));
             Assert.Equal(new string[] { "P1,3345349.2216,283333.0624,25.5000" }, File.ReadAllLines("zone_out.txt"));
+            // An output that cannot be written, and a point that a missing geoid grid cannot convert, stop the run.
+            Ui.Get<TextBox>(p, "tbConverFileOutputPath").Text = "";
+            Assert.Equal(new string[] { Properties.Resources.strInvalidInput }, Ui.Run(() => Ui.Click(p, "btFileconvert_Click")));
+            Ui.Get<TextBox>(p, "tbConverFileOutputPath").Text = "zone_out.txt";
+            p.myDatumPar2.HeightModel = 3;
+            p.myDatumPar2.pHFixGrid.Model = 4;
+            p.myDatumPar2.pHFixGrid.FilePath = "GeoPath/missing.grd";
+            Assert.Equal(new string[] { Properties.Resources.strInvalidInput }, Ui.Run(() => Ui.Click(p, "btFileconvert_Click")));
+            Assert.Empty(File.ReadAllLines("zone_out.txt"));
             p.Close();
             Assert.False(p.IsDisposed);
         }
@@ -70,6 +79,16 @@ namespace CoordTool.Tests
             Assert.Equal(Document.Instance.myDatumPar.SPs.GetString2(), Ui.Text(c, "tbA"));
             Ui.Click(c, "btMakeRand7Para_Click");
             Assert.Matches(new Regex(@"^dX=-?0\.00000  dY=-?0\.00000  dZ=-?0\.00000$"), Ui.Text(c, "lberror"));
+            // The older copy of the window shows its CORS result as XYZ too.
+            Ui.Get<RadioButton>(c, "rbXYZ2").Checked = true;
+            Ui.Click(c, "btBLH2xyh_Click");
+            frmCORSConvert old = new frmCORSConvert();
+            old.Show();
+            Accept(() => Ui.Click(old, "btCoordPara_Click"));
+            Ui.Get<RadioButton>(old, "rbXYZ2").Checked = true;
+            Ui.Click(old, "btCORSConvert_Click");
+            Assert.Equal(double.Parse(Ui.Text(c, "tbV21")), double.Parse(Ui.Text(old, "tbV21")), 3);
+            old.Close();
             c.Close();
         }
     }
