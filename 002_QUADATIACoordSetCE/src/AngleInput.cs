@@ -9,7 +9,7 @@ namespace QUADATIA.CoordSetCE
     /// <para>(度) (分)   (秒) (秒的小数部分) </para>
     /// <para>输入方法：输入1234，会出现0:00:00.1234,再输入222，则又会变成0:02:22.1234，再输入375,又会变成0:03:22.2234。</para>
     /// <para>输入小数点后，再输入的将数字会出现在小数点后。</para>
-    /// <para>超过最大值360度后，输入数据完全无效。</para>
+    /// <para>超过最大值360度的输入，会变成360度。</para>
     /// </summary>
     public class AngleInput
     {
@@ -50,10 +50,11 @@ namespace QUADATIA.CoordSetCE
                     tempAng = _Rad;
                 }
 
-                _Ang = tempAng * 180.0 / Math.PI + 0.000000001;
+                _Ang = tempAng * 180.0 / Math.PI + 0.0000000001;
                 int deg = (int)_Ang;
                 int min = (int)((_Ang - deg) * 60);
                 double sec = ((_Ang - deg) - ((double)min / 60.0)) * 3600.0;
+                _Ang = _Rad * 180.0 / Math.PI;
 
                 _text = sign + deg.ToString("000") + ":" + min.ToString("00") + ":" + sec.ToString("00.000000");
                 if (_host != null)
@@ -92,6 +93,7 @@ namespace QUADATIA.CoordSetCE
                     sign = " ";
                     tempAng = _Ang;
                 }
+                tempAng += 0.0000000001;
 
                 int deg = (int)tempAng;
                 int min = (int)((tempAng - deg) * 60);
@@ -128,7 +130,7 @@ namespace QUADATIA.CoordSetCE
                     if (_host != null && value.Length > _host.MaxLength)
                         value = value.Substring(0, _host.MaxLength - 1);
 
-                    System.Text.RegularExpressions.Regex reg = new System.Text.RegularExpressions.Regex(@"^(?:(?<d>\d{0,2}|[0-2]\d{0,2}|3[0-5]\d{0,1})((:(?<min>\d|[0-5]\d)(:(?<sec>((?:\d|[0-5]\d)(?:\.\d{0,6})?|(60(?:\.0*)?))))?)?|(:(60(:(?<sec>00?(?:.0{0,6})?))?)?)?)|(?<d>360)(:(?<min>00?)(:(?<sec>00?(?:.0{0,6})?))?)?)$");
+                    System.Text.RegularExpressions.Regex reg = new System.Text.RegularExpressions.Regex(@"^(?:(?<d>\d{1,2}|[0-2]\d{0,2}|3[0-5]\d{0,1})((:(?<min>\d|[0-5]\d)(:(?<sec>((?:\d|[0-5]\d)(?:\.\d{0,6})?|(60(?:\.0*)?))))?)?|(:(60(:(?<sec>00?(?:.0{0,6})?))?)?)?)|(?<d>360)(:(?<min>00?)(:(?<sec>00?(?:.0{0,6})?))?)?)$");
                     string newText = string.Empty;
                     if (value.Substring(0, 1).Equals("-") || value.Substring(0, 1).Equals(" ") || value.Substring(0, 1).Equals("+"))
                         newText = value.Substring(1);
@@ -256,7 +258,7 @@ namespace QUADATIA.CoordSetCE
             {
                 if (char.IsNumber(e.KeyChar))
                 {
-                    if (iPosition < _host.MaxLength - 1)
+                    if (iPosition < _host.MaxLength - 1 && strText.Length == _host.MaxLength - 1)
                     {
                         if (iPosition == 3 || iPosition == 6 || iPosition == 9)
                             iPosition++;
@@ -269,10 +271,10 @@ namespace QUADATIA.CoordSetCE
                         }
                         else
                         {
-                            System.Text.RegularExpressions.Regex endReg = new System.Text.RegularExpressions.Regex("^36.{12}$");
+                            System.Text.RegularExpressions.Regex endReg = new System.Text.RegularExpressions.Regex("^36.{14}$");
                             if (endReg.IsMatch(checkText))
                             {
-                                _host.Text = _host.Text.Substring(0, 3) + "0:00:00.000000";
+                                _host.Text = _host.Text.Substring(0, 1) + "360:00:00.000000";
                                 _host.SelectionStart = 3;
                             }
                         }
@@ -325,7 +327,7 @@ namespace QUADATIA.CoordSetCE
 
             string[] temp = new string[3];
             temp = _text.Substring(1).Split(':');
-            if (temp.Length == 3)
+            if (temp.Length == 3 && double.TryParse(temp[0], out deg) && double.TryParse(temp[1], out min) && double.TryParse(temp[2], out sec))
             {
                 deg = double.Parse(temp[0]);
                 min = double.Parse(temp[1]);
@@ -343,6 +345,10 @@ namespace QUADATIA.CoordSetCE
             {
                 _Ang = -_Ang;
                 _Rad = -_Rad;
+            }
+            if (!_host.Text.Equals(_text))
+            {
+                _host.Text = _text;
             }
         }
     }

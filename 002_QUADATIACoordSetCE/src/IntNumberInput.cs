@@ -130,8 +130,10 @@ namespace QUADATIA.CoordSetCE
                 if (_host.SelectionStart + _host.SelectionLength < _host.Text.Length)
                     temp += _host.Text.Substring(_host.SelectionStart + _host.SelectionLength);
 
-                if (CheckValid(temp) == false)
+                if (CheckValid(temp) == false && CheckPart(temp) == false)
+                {
                     e.Handled = true;
+                }
             }
             catch
             {
@@ -141,8 +143,10 @@ namespace QUADATIA.CoordSetCE
 
         private void _host_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
         {
-            if (CheckValid(_host.Text) == false)
+            if (CheckValid(_host.Text) == false && CheckPart(_host.Text) == false)
+            {
                 _host.Text = "0";
+            }
         }
 
         /// <summary>检验字符串合法性</summary>
@@ -166,6 +170,17 @@ namespace QUADATIA.CoordSetCE
                 return false;
 
             return true;
+        }
+
+        /// <summary>检验输入到一半的字符串：再输入数字可以进入数值范围的也合法</summary>
+        private bool CheckPart(string s)
+        {
+            int tempNumber;
+            if (int.TryParse(s, out tempNumber) == false)
+            {
+                return false;
+            }
+            return (tempNumber > 0 && tempNumber < minvalue) || (tempNumber < 0 && tempNumber > maxvalue);
         }
 
         /// <summary>允许的最大数值</summary>

@@ -31,13 +31,14 @@ namespace QUADATIA.CoordSetCE
                 while (value < -0.5 * Math.PI)
                     value += Math.PI;
                 _latRad = value;
-                _latAng = _latRad * 180.0 / Math.PI + 0.000000001;
+                _latAng = _latRad * 180.0 / Math.PI;
 
                 double tempAng;
                 if (_latAng < 0)
                     tempAng = -_latAng;
                 else
                     tempAng = _latAng;
+                tempAng += 0.0000000001;
 
                 int deg = (int)tempAng;
                 int min = (int)((tempAng - deg) * 60);
@@ -79,6 +80,7 @@ namespace QUADATIA.CoordSetCE
                     tempAng = -value;
                 else
                     tempAng = value;
+                tempAng += 0.0000000001;
                 int deg = (int)tempAng;
                 int min = (int)((tempAng - deg) * 60);
                 double sec = ((tempAng - deg) - ((double)min / 60.0)) * 3600.0;
@@ -108,7 +110,7 @@ namespace QUADATIA.CoordSetCE
             set
             {
                 if (value != null)
-                    value = value.Trim();
+                    value = value.Trim().ToUpper();
 
                 if (value == null || value.Length == 0)
                 {
@@ -270,7 +272,7 @@ namespace QUADATIA.CoordSetCE
             {
                 if (char.IsNumber(e.KeyChar))
                 {
-                    if (iPosition < _host.MaxLength - 1)
+                    if (iPosition < strText.Length - 1)
                     {
                         if (iPosition == 2 || iPosition == 5 || iPosition == 8)
                             iPosition++;
@@ -284,7 +286,7 @@ namespace QUADATIA.CoordSetCE
                         }
                         else
                         {
-                            System.Text.RegularExpressions.Regex endReg = new System.Text.RegularExpressions.Regex("^9.{14}$");
+                            System.Text.RegularExpressions.Regex endReg = new System.Text.RegularExpressions.Regex("^9.{15}$");
                             if (endReg.IsMatch(checkText))
                             {
                                 _host.Text = "90:00:00.000000N";
@@ -357,7 +359,7 @@ namespace QUADATIA.CoordSetCE
                     deg = double.Parse(temp1[0]);
                     min = double.Parse(temp1[1]);
                     sec = double.Parse(temp1[2]);
-                    if (deg > 90 || min >= 60 || sec >= 60)
+                    if (deg + min / 60.0 + sec / 3600.0 > 90 || min >= 60 || sec >= 60)
                     {
                         deg = min = sec = 0;
                         _text = "00:00:00.000000N";
@@ -381,6 +383,10 @@ namespace QUADATIA.CoordSetCE
             {
                 _latAng = -_latAng;
                 _latRad = -_latRad;
+            }
+            if (!_host.Text.Equals(_text))
+            {
+                _host.Text = _text;
             }
         }
     }

@@ -40,13 +40,14 @@ namespace QUADATIA.CoordSetCE
                     value += 2 * Math.PI;
                 }
                 this._longRad = value;
-                this._longAngle = this._longRad * 180 / Math.PI + 0.000000001;
+                this._longAngle = this._longRad * 180 / Math.PI;
 
                 double degree = this._longAngle;
                 if (this._longAngle < 0)
                 {
                     degree = -this._longAngle;
                 }
+                degree += 0.0000000001;
                 int deg1 = (int)degree;
                 int min1 = (int)((degree - deg1) * 60.0);
                 double sec1 = (degree - deg1 - min1 / 60.0) * 3600.0;
@@ -96,6 +97,7 @@ namespace QUADATIA.CoordSetCE
                 {
                     degree = - value;
                 }
+                degree += 0.0000000001;
                 int deg1 = (int)degree;
                 int min1 = (int)((degree - deg1) * 60.0);
                 double sec1 = (degree - deg1 - min1 / 60.0) * 3600.0;
@@ -129,7 +131,7 @@ namespace QUADATIA.CoordSetCE
             {
                 if (value != null)
                 {
-                   value = value.Trim();
+                   value = value.Trim().ToUpper();
                 }
                     //如果属性集为空
                 if (value == null || value.Length == 0)
@@ -140,7 +142,7 @@ namespace QUADATIA.CoordSetCE
                 }
                 else
                 {
-                    if (value.Length >= _host.MaxLength)
+                    if (_host != null && value.Length >= _host.MaxLength)
                     {
                         if (value.Substring(value.Length - 1).Equals("E")
                             || value.Substring(value.Length - 1).Equals("W")
@@ -203,7 +205,7 @@ namespace QUADATIA.CoordSetCE
                         }
                     }
                     //如果属性集不为空  
-                    System.Text.RegularExpressions.Regex regex_s = new Regex(@"^(?:(?<d>\d{0,2}|0\d{0,2}|1[0-7]\d)((:(?<min>\d|[0-5]\d)(:(?<sec>((?:\d|[0-5]\d)(?:\.\d{0,6})?|(60(?:\.0*)?))))?)?|(:(60(:(?<sec>00?(?:.0{0,6})?))?)?)?)|(?<d>180)(:(?<min>00?)(:(?<sec>00?(?:.0{0,6})?))?)?)(?<mark>[NEWS])?$");//创建检查模式
+                    System.Text.RegularExpressions.Regex regex_s = new Regex(@"^(?:(?<d>\d{1,2}|0\d{0,2}|1[0-7]\d)((:(?<min>\d|[0-5]\d)(:(?<sec>((?:\d|[0-5]\d)(?:\.\d{0,6})?|(60(?:\.0*)?))))?)?|(:(60(:(?<sec>00?(?:.0{0,6})?))?)?)?)|(?<d>180)(:(?<min>00?)(:(?<sec>00?(?:.0{0,6})?))?)?)(?<mark>[NEWS])?$");//创建检查模式
                     string ss = value.Substring(0, value.Length - 1);
                     ss = ss.Trim(':');
 
@@ -320,7 +322,7 @@ namespace QUADATIA.CoordSetCE
             {
                 e.Handled = true; return;
             }
-            if (e.KeyChar == (char)Keys.V || e.KeyChar == (char)Keys.C)
+            if (e.KeyChar == '\x16' || e.KeyChar == '\x3')
             {
                 return;
             }
@@ -334,7 +336,7 @@ namespace QUADATIA.CoordSetCE
             {
                 if (char.IsNumber(e.KeyChar))            //如果输入数字
                 {
-                    if (pos < this._host.MaxLength - 1)
+                    if (pos < oldtext.Length - 1)
                     {
                         if (pos == 3 || pos == 6 || pos == 9)
                         {
@@ -345,7 +347,7 @@ namespace QUADATIA.CoordSetCE
                         System.Text.RegularExpressions.Regex regex_s = new Regex(@"^(?:(?<d>\d{0,2}|0\d{0,2}|1[0-7]\d)((:(?<min>\d|[0-5]\d)(:(?<sec>((?:\d|[0-5]\d)(?:\.\d{0,6})?|(60(?:\.0*)?))))?)?|(:(60(:(?<sec>00?(?:.0{0,6})?))?)?)?)|(?<d>180)(:(?<min>00?)(:(?<sec>00?(?:.0{0,6})?))?)?)(?<mark>[NEWS])?$");     //创建检查模式
                         if (!regex_s.IsMatch(newtext))
                         {
-                            Regex regex_1 = new Regex(@"^18.{14}$");
+                            Regex regex_1 = new Regex(@"^18.{15}$");
                             if (regex_1.IsMatch(newtext))
                             {
                                 this._host.Text = "180:00:00.000000E";
@@ -437,7 +439,7 @@ namespace QUADATIA.CoordSetCE
                     minute = double.Parse(str[1]);
                     seconds = double.Parse(str[2]);
 
-                    if (degree > 180 || minute >= 60 || seconds >= 60)
+                    if (degree + minute / 60 + seconds / 3600 > 180 || minute >= 60 || seconds >= 60)
                     {
                         seconds = minute = degree = 0.0;
                         this._text = "000:00:00.000000E";
@@ -462,6 +464,10 @@ namespace QUADATIA.CoordSetCE
             {
                 this._longAngle = -this._longAngle;
                 this._longRad = -this._longRad;
+            }
+            if (!this._host.Text.Equals(this._text))
+            {
+                this._host.Text = this._text;
             }
         }
 

@@ -58,12 +58,12 @@ namespace QUADATIA.CoordSetCE
                 }
                 else
                 {
-                    System.Text.RegularExpressions.Regex regex1 = new Regex(@"^(?!$)[+\-]?(\d+(\.)?\d*)?$");
+                    System.Text.RegularExpressions.Regex regex1 = new Regex(@"^(?!$)[+\-]?(\d*(\.)?\d*)?$");
 
                     if (regex1.IsMatch(value))
                     {
                         _text = value;   
-                        if (_text == "-")
+                        if (!double.TryParse(_text, out _number))
                         {
 		                    _number = 0;
                         }
@@ -124,9 +124,9 @@ namespace QUADATIA.CoordSetCE
                 e.Handled = true; return;
             }
             if (e.KeyChar == (char)Keys.Back ||
-               e.KeyChar == (char)Keys.V ||
-               e.KeyChar == (char)Keys.X ||
-               e.KeyChar == (char)Keys.C)
+               e.KeyChar == '\x16' ||
+               e.KeyChar == '\x18' ||
+               e.KeyChar == '\x3')
             {
                return;
             }
@@ -177,7 +177,7 @@ namespace QUADATIA.CoordSetCE
             strText = _host.Text;
             if (strText.Length > 0)
             {
-                if (strText == "-")
+                if (!double.TryParse(strText, out _number))
                 {
                     _number = 0;
                 }

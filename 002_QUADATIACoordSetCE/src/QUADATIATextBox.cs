@@ -121,7 +121,7 @@ namespace QUADATIA.CoordSetCE
                         return (double)_intInput.Number;
                     default:
 
-                        System.Text.RegularExpressions.Regex regex1 = new Regex(@"^(?!$)[+\-]?\d*(\.\d*)?$");
+                        System.Text.RegularExpressions.Regex regex1 = new Regex(@"^(?=[+\-]?\.?\d)[+\-]?\d*(\.\d*)?$");
                         if (regex1.Match(this.Text).Success)
                         {
                             return Double.Parse(this.Text);
@@ -282,13 +282,13 @@ namespace QUADATIA.CoordSetCE
                     case InputType.Text:
                         return 0;
                     case InputType.Angle:
-                        return _intInput.minvalue;
+                        return double.MinValue;
                     case InputType.Latitude:
-                        return _intInput.minvalue;
+                        return double.MinValue;
                     case InputType.Longitude:
-                        return _intInput.minvalue;
+                        return double.MinValue;
                     case InputType.Numeric:
-                        return _intInput.minvalue;
+                        return double.MinValue;
                     case InputType.Int:
                         return _intInput.minvalue;
                 }
