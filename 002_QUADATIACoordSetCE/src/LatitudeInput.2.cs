@@ -31,23 +31,23 @@ namespace QUADATIA.CoordSetCE
             }
             set 
             {
-                if (value > Math.PI)
+                if (value > 0.5 * Math.PI)
                 {
-                    while (value >= Math.PI)
+                    while (value > 0.5 * Math.PI)
                     {
-                        value -= Math.PI;	//纬度不能大于或等于180度
+                        value -= Math.PI;	//纬度不能大于90度
                     }
                 }
-                if (value < -Math.PI)
+                if (value < -0.5 * Math.PI)
                 {
-                    while (value <= -Math.PI)
+                    while (value < -0.5 * Math.PI)
                     {
-                        value += Math.PI;	//纬度不能小于或等于 -180度
+                        value += Math.PI;	//纬度不能小于 -90度
                     }
                 }
 
                 _latRad = value;
-                _latAngle = (_latRad * 180 / Math.PI + 0.000000001);
+                _latAngle = (_latRad * 180 / Math.PI);
 
 
                 double degree = this._latAngle;
@@ -55,6 +55,7 @@ namespace QUADATIA.CoordSetCE
                 {
                     degree = -this._latAngle;  
                 }
+                degree += 0.0000000001;
                 int deg1 = (int)degree;
                 int min1 = (int)((degree - deg1) * 60.0);
                 double sec1 = (degree - deg1 - min1 / 60.0) * 3600.0;
@@ -62,14 +63,14 @@ namespace QUADATIA.CoordSetCE
 
                 if (value < 0)
                 {
-                    this._text = deg1.ToString("00")
+                    this._text = deg1.ToString("000")
                         + ":" + min1.ToString("00")
                         + ":" + sec1.ToString("00.000000")
                         + "S";
                 }
                 else
                 {
-                    this._text = deg1.ToString("00")
+                    this._text = deg1.ToString("000")
                         + ":" + min1.ToString("00")
                         + ":" + sec1.ToString("00.000000")
                         + "N";
@@ -105,21 +106,22 @@ namespace QUADATIA.CoordSetCE
                 {
                     degree = -value;
                 }
+                degree += 0.0000000001;
                 int deg1 = (int)degree;
                 int min1 = (int)((degree - deg1) * 60.0);
                 double sec1 = (degree - deg1 - min1 / 60.0) * 3600.0;
 
                 if (value < 0)
                 {
-                    this._text = "-" + deg1.ToString("00")
+                    this._text = deg1.ToString("000")
                                     + ":" + min1.ToString("00")
-                                    + ":" + sec1.ToString("00.000000");
+                                    + ":" + sec1.ToString("00.000000") + "S";
                 }
                 else
                 {
-                    this._text = deg1.ToString("00")
+                    this._text = deg1.ToString("000")
                                     + ":" + min1.ToString("00")
-                                    + ":" + sec1.ToString("00.000000");
+                                    + ":" + sec1.ToString("00.000000") + "N";
                 }
                 if (this._host != null)
                 {
@@ -139,7 +141,7 @@ namespace QUADATIA.CoordSetCE
             {
                 if (value != null)
                 {
-                    value = value.Trim();
+                    value = value.Trim().ToUpper();
                 }
                     //如果属性集为空
                 if (value == null || value.Length == 0)
@@ -150,7 +152,7 @@ namespace QUADATIA.CoordSetCE
                 }
                 else
                 {
-                    if (value.Length >= _host.MaxLength)
+                    if (_host != null && value.Length >= _host.MaxLength)
                     {
                         if (value.Substring(value.Length - 1).Equals("N")
                             || value.Substring(value.Length - 1).Equals("S")
@@ -213,7 +215,7 @@ namespace QUADATIA.CoordSetCE
                         }
                     }
                     //如果属性集不为空
-                    System.Text.RegularExpressions.Regex regex_s = new Regex(@"^(?:(?<d>\d{0,2}|0\d{0,2}|1[0-7]\d)((:(?<min>\d|[0-5]\d)(:(?<sec>((?:\d|[0-5]\d)(?:\.\d{0,6})?|(60(?:\.0*)?))))?)?|(:(60(:(?<sec>00?(?:.0{0,6})?))?)?)?)|(?<d>180)(:(?<min>00?)(:(?<sec>00?(?:.0{0,6})?))?)?)(?<mark>[NEWS])?$");      //创建检查模式
+                    System.Text.RegularExpressions.Regex regex_s = new Regex(@"^(?:(?<d>\d|0?[0-8]\d)((:(?<min>\d|[0-5]\d)(:(?<sec>((?:\d|[0-5]\d)(?:\.\d{0,6})?|(60(?:\.0*)?))))?)?|(:(60(:(?<sec>00?(?:.0{0,6})?))?)?)?)|(?<d>0?90)(:(?<min>00?)(:(?<sec>00?(?:.0{0,6})?))?)?)(?<mark>[NEWS])?$");      //创建检查模式
                     string ss = value.Substring(0, value.Length - 1);
                     ss = ss.Trim(':');
        
@@ -251,7 +253,7 @@ namespace QUADATIA.CoordSetCE
                                 sec = 0;
                                 break;
                         }
-                        this._text = deg.ToString("00") + ":"
+                        this._text = deg.ToString("000") + ":"
                           + min.ToString("00")
                           + ":" + sec.ToString("00.000000") + value.Substring(value.Length - 1);
                         this._latAngle = deg + min / 60.0 + sec / 3600.0;
@@ -336,7 +338,7 @@ namespace QUADATIA.CoordSetCE
             {
                 e.Handled = true; return;
             }
-            if (e.KeyChar == (char)Keys.V || e.KeyChar == (char)Keys.C)
+            if (e.KeyChar == '\x16' || e.KeyChar == '\x3')
             {
                return;
             }
@@ -351,7 +353,7 @@ namespace QUADATIA.CoordSetCE
             {
                 if (char.IsNumber(e.KeyChar))      //如果输入数字
                 {
-                    if (pos < MaxLength - 1)      //如果插入符光标所在位置不等于总长度减一
+                    if (pos < oldText.Length - 1)      //如果插入符光标所在位置小于文本长度减一
                     {
                         if (pos == 3 || pos == 6 || pos == 9)
                         {
@@ -359,10 +361,10 @@ namespace QUADATIA.CoordSetCE
                         }
 
                          string newtext = oldText.Substring(0, pos) + e.KeyChar.ToString() + oldText.Substring(pos + 1);
-                         System.Text.RegularExpressions.Regex regex_s = new Regex(@"^(?:\d{0,2}|0\d{0,2}|1[0-7]\d)((:\d|[0-5]\d)(:((\d|[0-5]\d)(\.\d{0,6})?|(60(\.0*)?)))?|(:(60(:00?(\.0{0,6})?)?)?))N?$");      //创建检查模式
+                         System.Text.RegularExpressions.Regex regex_s = new Regex(@"^(?:(?<d>\d|0?[0-8]\d)((:(?<min>\d|[0-5]\d)(:(?<sec>((?:\d|[0-5]\d)(?:\.\d{0,6})?|(60(?:\.0*)?))))?)?|(:(60(:(?<sec>00?(?:.0{0,6})?))?)?)?)|(?<d>0?90)(:(?<min>00?)(:(?<sec>00?(?:.0{0,6})?))?)?)(?<mark>[NEWS])?$");      //创建检查模式
                          if (!regex_s.IsMatch(newtext))
                          {
-                             if (oldText.Substring(2, 1).Equals("9") && oldText.Substring(1, 1).Equals("0") && oldText.Substring(0, 1).Equals("0"))
+                             if (newtext.Substring(0, 2).Equals("09"))
                              {
                                  this._host.Text = "090:00:00.000000N";
                                  this._host.SelectionStart = 2;
@@ -455,7 +457,7 @@ namespace QUADATIA.CoordSetCE
                     minute = double.Parse(str[1]);
                     seconds = double.Parse(str[2]);
 
-                    if (degree > 180 || minute >= 60 || seconds >= 60)
+                    if (degree + minute / 60 + seconds / 3600 > 90 || minute >= 60 || seconds >= 60)
                     {
                         seconds = minute = degree = 0.0;
                         this._text = "000:00:00.000000N";
@@ -480,6 +482,10 @@ namespace QUADATIA.CoordSetCE
             {
                     this._latAngle = -this._latAngle;
                     this._latRad = -this._latRad;
+            }
+            if (!this._host.Text.Equals(this._text))
+            {
+                this._host.Text = this._text;
             }
         }
 
