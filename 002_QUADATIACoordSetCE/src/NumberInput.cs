@@ -67,10 +67,6 @@ namespace QUADATIA.CoordSetCE
                         {
 		                    _number = 0;
                         }
-                        else
-                        {
-		                    _number = double.Parse(_text);
-                        }
                     }
                     else
                     {
@@ -180,10 +176,6 @@ namespace QUADATIA.CoordSetCE
                 if (!double.TryParse(strText, out _number))
                 {
                     _number = 0;
-                }
-                else
-                {
-                    _number = double.Parse(strText);
                 }
             }
             else
