@@ -6,7 +6,7 @@ using Xunit;
 namespace CoordTool.Tests
 {
     /// <summary>
-    /// Job 2: the coordinate-parameter dialog opened from frmMain's menu.
+    /// The coordinate-parameter dialog opened from frmMain's menu.
     /// </summary>
     public class CoordinateDialogTests
     {

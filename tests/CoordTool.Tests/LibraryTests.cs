@@ -29,7 +29,7 @@ namespace CoordTool.Tests
         }
 
         /// <summary>
-        /// WGS-84 to Krassovsky 1940 with the seven parameters, TM 114°E.
+        /// WGS-84 to Krassovsky 1940 with a set of seven parameters, TM 114°E.
         /// </summary>
         internal static QUADATIADatumPar Wuhan()
         {

@@ -8,7 +8,7 @@ using Xunit;
 namespace CoordTool.Tests
 {
     /// <summary>
-    /// Jobs 1 to 9: frmMain started on the settings file and the "Wuhan" seven-parameter datum,
+    /// frmMain started on the settings file and the "Wuhan" seven-parameter datum,
     /// which the coordinate-parameter dialog accepts before each conversion.
     /// </summary>
     public class MainWindowTests : IDisposable
@@ -62,7 +62,7 @@ namespace CoordTool.Tests
             Assert.Equal("572102.2781", Ui.Text(f, "tbV22"));
             Assert.Equal("164.0164", Ui.Text(f, "tbV23"));
 
-            // Job 5: the source point in each angle format, as XYZ, and the target as BLH.
+            // The source point in each angle format, as XYZ, and the target as BLH.
             ComboBox format = Ui.Get<ComboBox>(f, "cbAngleType1");
             string[] expected = { "30.2083333333", "30.1230000000", "3012.50000000", "0.527234878207", "108750.000000" };
             for (int i = 1; i <= 5; i++)
@@ -78,7 +78,7 @@ namespace CoordTool.Tests
             Ui.Get<RadioButton>(f, "rbBLH1").Checked = true;
             format.SelectedIndex = 0;
 
-            // Job 4: the grid point back to the source.
+            // The grid point back to the source.
             Ui.Type(f, "tbV11", "0");
             Ui.Click(f, "xyh2BLH_Click");
             // The grid boxes hold 0.1 mm, so the angles come back to within a few micro-seconds.

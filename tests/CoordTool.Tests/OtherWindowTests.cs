@@ -8,7 +8,7 @@ using Xunit;
 namespace CoordTool.Tests
 {
     /// <summary>
-    /// Jobs 11 and 12: the zone conversion window and the CORS check window.
+    /// The zone conversion window and the CORS check window.
     /// </summary>
     public class OtherWindowTests
     {

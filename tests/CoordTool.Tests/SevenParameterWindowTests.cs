@@ -9,7 +9,7 @@ using Xunit;
 namespace CoordTool.Tests
 {
     /// <summary>
-    /// Job 10: frmCalc7 opened from frmMain, on points kept in points.txt.
+    /// frmCalc7 opened from frmMain, on points kept in points.txt.
     /// </summary>
     public class SevenParameterWindowTests
     {
