@@ -53,7 +53,7 @@ namespace QUADATIA.CoordSetCE
                 _Ang = tempAng * 180.0 / Math.PI + 0.0000000001;
                 int deg = (int)_Ang;
                 int min = (int)((_Ang - deg) * 60);
-                double sec = ((_Ang - deg) - ((double)min / 60.0)) * 3600.0;
+                double sec = ((_Ang - deg) - (min / 60.0)) * 3600.0;
                 _Ang = _Rad * 180.0 / Math.PI;
 
                 _text = sign + deg.ToString("000") + ":" + min.ToString("00") + ":" + sec.ToString("00.000000");
@@ -97,7 +97,7 @@ namespace QUADATIA.CoordSetCE
 
                 int deg = (int)tempAng;
                 int min = (int)((tempAng - deg) * 60);
-                double sec = ((tempAng - deg) - ((double)min / 60.0)) * 3600.0;
+                double sec = ((tempAng - deg) - (min / 60.0)) * 3600.0;
 
                 _text = sign + deg.ToString("000") + ":" + min.ToString("00") + ":" + sec.ToString("00.000000");
                 if (_host != null)
@@ -141,11 +141,9 @@ namespace QUADATIA.CoordSetCE
 
                     if (reg.IsMatch(newText))
                     {
-                        string[] temp = new string[3];
-                        temp = newText.Split(':');
+                        string[] temp = newText.Split(':');
                         double deg, min, sec;
-                        int ll = temp.Length;
-                        switch (ll)
+                        switch (temp.Length)
                         {
                             case 3:
                                 deg = double.Parse(temp[0]);
@@ -248,21 +246,21 @@ namespace QUADATIA.CoordSetCE
             if (_host.SelectionLength > 0)
                 _host.SelectionLength = 0;
 
-            string strText = _host.Text.Substring(1);
+            string unsignedText = _host.Text.Substring(1);
             int iPosition = _host.SelectionStart;
-            if (iPosition == 0 && e.KeyChar != (char)8 && e.KeyChar != '-')
+            if (iPosition == 0 && e.KeyChar != (char)System.Windows.Forms.Keys.Back && e.KeyChar != '-')
                 ++iPosition;
             --iPosition;
 
-            if (e.KeyChar != (char)8)
+            if (e.KeyChar != (char)System.Windows.Forms.Keys.Back)
             {
                 if (char.IsNumber(e.KeyChar))
                 {
-                    if (iPosition < _host.MaxLength - 1 && strText.Length == _host.MaxLength - 1)
+                    if (iPosition < _host.MaxLength - 1 && unsignedText.Length == _host.MaxLength - 1)
                     {
                         if (iPosition == 3 || iPosition == 6 || iPosition == 9)
                             iPosition++;
-                        string checkText = strText.Substring(0, iPosition) + e.KeyChar.ToString() + strText.Substring(iPosition + 1);
+                        string checkText = unsignedText.Substring(0, iPosition) + e.KeyChar.ToString() + unsignedText.Substring(iPosition + 1);
                         System.Text.RegularExpressions.Regex reg = new System.Text.RegularExpressions.Regex(@"^(?:(?<d>\d{0,2}|[0-2]\d{0,2}|3[0-5]\d{0,1})((:(?<min>\d|[0-5]\d)(:(?<sec>((?:\d|[0-5]\d)(?:\.\d{0,6})?|(60(?:\.0*)?))))?)?|(:(60(:(?<sec>00?(?:.0{0,6})?))?)?)?)|(?<d>360)(:(?<min>00?)(:(?<sec>00?(?:.0{0,6})?))?)?)$");
                         if (reg.IsMatch(checkText))
                         {
@@ -289,7 +287,7 @@ namespace QUADATIA.CoordSetCE
                         return;
                     }
 
-                    _host.Text = e.KeyChar.ToString() + strText;
+                    _host.Text = e.KeyChar.ToString() + unsignedText;
                     _host.SelectionStart = 1;
                     e.Handled = true;
                 }
@@ -310,7 +308,7 @@ namespace QUADATIA.CoordSetCE
                 }
                 else if (iPosition == 0)
                 {
-                    _host.Text = " " + strText;
+                    _host.Text = " " + unsignedText;
                     _host.SelectionStart = 0;
                 }
                 e.Handled = true;
@@ -325,8 +323,7 @@ namespace QUADATIA.CoordSetCE
             double min;
             double sec;
 
-            string[] temp = new string[3];
-            temp = _text.Substring(1).Split(':');
+            string[] temp = _text.Substring(1).Split(':');
             if (temp.Length == 3 && double.TryParse(temp[0], out deg) && double.TryParse(temp[1], out min) && double.TryParse(temp[2], out sec))
             {
                 deg = double.Parse(temp[0]);

@@ -123,14 +123,14 @@ namespace QUADATIA.CoordSetCE
                     return;
                 }
 
-                string temp = string.Empty;
+                string newText = string.Empty;
                 if (_host.Text.Length > 0)
-                    temp = _host.Text.Substring(0, _host.SelectionStart);
-                temp += e.KeyChar.ToString();
+                    newText = _host.Text.Substring(0, _host.SelectionStart);
+                newText += e.KeyChar.ToString();
                 if (_host.SelectionStart + _host.SelectionLength < _host.Text.Length)
-                    temp += _host.Text.Substring(_host.SelectionStart + _host.SelectionLength);
+                    newText += _host.Text.Substring(_host.SelectionStart + _host.SelectionLength);
 
-                if (CheckValid(temp) == false && CheckPart(temp) == false)
+                if (CheckValid(newText) == false && CheckPart(newText) == false)
                 {
                     e.Handled = true;
                 }

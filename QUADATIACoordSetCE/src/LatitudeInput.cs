@@ -42,7 +42,7 @@ namespace QUADATIA.CoordSetCE
 
                 int deg = (int)tempAng;
                 int min = (int)((tempAng - deg) * 60);
-                double sec = ((tempAng - deg) - ((double)min / 60.0)) * 3600.0;
+                double sec = ((tempAng - deg) - (min / 60.0)) * 3600.0;
                 if (value < 0)
                 {
                     _text = deg.ToString("00") + ":" + min.ToString("00") + ":" + sec.ToString("00.000000") +"S" ;
@@ -83,7 +83,7 @@ namespace QUADATIA.CoordSetCE
                 tempAng += 0.0000000001;
                 int deg = (int)tempAng;
                 int min = (int)((tempAng - deg) * 60);
-                double sec = ((tempAng - deg) - ((double)min / 60.0)) * 3600.0;
+                double sec = ((tempAng - deg) - (min / 60.0)) * 3600.0;
                 if (value < 0)
                 {
                     _text = deg.ToString("00") + ":" + min.ToString("00") + ":" + sec.ToString("00.000000") +"S" ;
@@ -164,11 +164,9 @@ namespace QUADATIA.CoordSetCE
                     newText = newText.Trim(':');
                     if (reg.IsMatch(value))
                     {
-                        string[] temp = new string[3];
-                        temp = newText.Split(':');
+                        string[] temp = newText.Split(':');
                         double deg, min, sec;
-                        int ll = temp.Length;
-                        switch (ll)
+                        switch (temp.Length)
                         {
                             case 3:
                                 deg = double.Parse(temp[0]);
@@ -266,22 +264,22 @@ namespace QUADATIA.CoordSetCE
             if (_host.SelectionLength > 0)
                 _host.SelectionLength = 0;
 
-            string strText = _host.Text; ;
+            string text = _host.Text;
             int iPosition = _host.SelectionStart;
-            if (e.KeyChar != (char)8)
+            if (e.KeyChar != (char)System.Windows.Forms.Keys.Back)
             {
                 if (char.IsNumber(e.KeyChar))
                 {
-                    if (iPosition < strText.Length - 1)
+                    if (iPosition < text.Length - 1)
                     {
                         if (iPosition == 2 || iPosition == 5 || iPosition == 8)
                             iPosition++;
-                        string checkText = strText.Substring(0, iPosition) + e.KeyChar.ToString() + strText.Substring(iPosition + 1);
+                        string checkText = text.Substring(0, iPosition) + e.KeyChar.ToString() + text.Substring(iPosition + 1);
                         System.Text.RegularExpressions.Regex reg = new System.Text.RegularExpressions.Regex(@"^(?:(?<d>\d|0?[0-8]\d)((:(?<min>\d|[0-5]\d)(:(?<sec>((?:\d|[0-5]\d)(?:\.\d{0,6})?|(60(?:\.0*)?))))?)?|(:(60(:(?<sec>00?(?:.0{0,6})?))?)?)?)|(?<d>90)(:(?<min>00?)(:(?<sec>00?(?:.0{0,6})?))?)?)(?<mark>[NEWS])?$");
                         if (reg.IsMatch(checkText))
                         {
-                            strText = strText.Remove(iPosition, 1);
-                            _host.Text = strText;
+                            text = text.Remove(iPosition, 1);
+                            _host.Text = text;
                             _host.SelectionStart = iPosition;
                         }
                         else
@@ -303,7 +301,7 @@ namespace QUADATIA.CoordSetCE
                         if (e.KeyChar.ToString().Equals("N") || e.KeyChar.ToString().Equals("S")
                             || e.KeyChar.ToString().Equals("n") || e.KeyChar.ToString().Equals("s"))
                         {
-                            _host.Text = strText.Substring(0, iPosition) + e.KeyChar.ToString().ToUpper();
+                            _host.Text = text.Substring(0, iPosition) + e.KeyChar.ToString().ToUpper();
                             _host.SelectionStart = iPosition + 1;
                             e.Handled = true;
                         }
@@ -328,8 +326,8 @@ namespace QUADATIA.CoordSetCE
                         iPosition = 5;
                     else if (iPosition == 9)
                         iPosition = 8;
-                    strText = strText.Insert(iPosition, "0");
-                    _host.Text = strText;
+                    text = text.Insert(iPosition, "0");
+                    _host.Text = text;
                     _host.SelectionStart = iPosition;
                 }
             }
@@ -343,22 +341,21 @@ namespace QUADATIA.CoordSetCE
             double min;
             double sec;
 
-            string[] temp = new string[3];
             if (_text.Trim().Length < 2)
             {
                 deg = min = sec = 0;
                 _text = "00:00:00.000000N";
             }
                 
-            string[] temp1 = _text.Substring(0, _text.Length - 1).Split(':');
-            if (temp1.Length == 3)
+            string[] parts = _text.Substring(0, _text.Length - 1).Split(':');
+            if (parts.Length == 3)
             {
                 int tmp = 0;
-                if (int.TryParse(temp1[0], out tmp) && int.TryParse(temp1[1], out tmp) && double.TryParse(temp1[2], out sec))
+                if (int.TryParse(parts[0], out tmp) && int.TryParse(parts[1], out tmp) && double.TryParse(parts[2], out sec))
                 {
-                    deg = double.Parse(temp1[0]);
-                    min = double.Parse(temp1[1]);
-                    sec = double.Parse(temp1[2]);
+                    deg = double.Parse(parts[0]);
+                    min = double.Parse(parts[1]);
+                    sec = double.Parse(parts[2]);
                     if (deg + min / 60.0 + sec / 3600.0 > 90 || min >= 60 || sec >= 60)
                     {
                         deg = min = sec = 0;

@@ -211,15 +211,12 @@ namespace QUADATIA.CoordSetCE
 
                     if (regex_s.IsMatch(value))
                     {
-                        string[] str = new string[3] ;
-                        str = ss.Split(':');
-                        int num = 0;
+                        string[] str = ss.Split(':');
                         double deg = 0;
                         double min = 0;
                         double sec = 0;
 
-                        num = str.Length;
-                        switch (num)
+                        switch (str.Length)
                         {
                             case 3:
                                 deg = double.Parse(str[0]);
@@ -415,7 +412,6 @@ namespace QUADATIA.CoordSetCE
         private void _host_KeyUp(object sender, KeyEventArgs e)
         {             
             this._text = this._host.Text;
-            string[] str = new string[3];
             double degree;
             double minute;
             double seconds;
@@ -425,8 +421,7 @@ namespace QUADATIA.CoordSetCE
                 seconds = minute = degree = 0.0;
                 this._text = "000:00:00.000000E";
             }
-            string str1 = this._text.Substring(0, this._text.Length - 1);
-            str = str1.Split(':');
+            string[] str = this._text.Substring(0, this._text.Length - 1).Split(':');
 
             if (str.Length == 3)//如果被‘：’分割后的长度等于三
             {

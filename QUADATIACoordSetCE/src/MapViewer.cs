@@ -314,7 +314,7 @@ namespace Graphic
             {
                 return;
             }
-            bool isDragging = _isDragging;
+            bool wasDragging = _isDragging;
             _isDragging = false;
             _movePoint = e.Location;
             switch (toolMode)
@@ -326,7 +326,7 @@ namespace Graphic
                     ZoomOutAt(e.X, e.Y);
                     break;
                 case ToolModes.Pan:
-                    if (isDragging)
+                    if (wasDragging)
                     {
                         _convertor.CenterX += (_movePoint.Y - _downPoint.Y) * _convertor.Scale;
                         _convertor.CenterY -= (_movePoint.X - _downPoint.X) * _convertor.Scale;
@@ -334,7 +334,7 @@ namespace Graphic
                     }
                     break;
                 case ToolModes.ZoomInRegion:
-                    if (isDragging)
+                    if (wasDragging)
                     {
                         Rectangle rect = GetDragRect();
                         // 拉框太小时按单击放大

@@ -13,7 +13,7 @@ namespace QUADATIA.CoordSetCE
         private double _number;
         private TextBox _host;	// 寄宿控件
         private string _text = "0.0000";
-        private bool flag;
+        private bool _hasPoint;
         #endregion
 
         #region -----属性定义区-----
@@ -92,7 +92,7 @@ namespace QUADATIA.CoordSetCE
         {
             this._host = hostTextbox;
             this.strText = this._host.Text;
-            this.flag = false;
+            this._hasPoint = false;
             this._host.KeyPress += new KeyPressEventHandler(_host_KeyPress);
             this._host.KeyUp += new KeyEventHandler(this._host_KeyUp);
         }
@@ -130,24 +130,23 @@ namespace QUADATIA.CoordSetCE
 	        System.Text.RegularExpressions.Regex regex1 = new Regex(@"^[+\-]?\d*\.\d*$");
 	        if (regex1.IsMatch(oldtext))
 	        {
-		        this.flag = true;
+		        this._hasPoint = true;
 	        }
 	        else
 	        {
-		        this.flag = false;
+		        this._hasPoint = false;
 	        }
-	        char p = '.';
             if (!char.IsNumber(e.KeyChar)) //如果不是数字
             {
-	                if (p == e.KeyChar)
+	                if (e.KeyChar == '.')
 	                {	
-		                if (this.flag)
+		                if (this._hasPoint)
 		                {
 		                    e.Handled = true; return;
 		                }
 		                else
 		                {
-			                this.flag = true;
+			                this._hasPoint = true;
 		                    return;
 		                }
 	                }

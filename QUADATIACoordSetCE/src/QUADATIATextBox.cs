@@ -118,7 +118,7 @@ namespace QUADATIA.CoordSetCE
                     case InputType.Numeric:
                         return _numbericInput.Number;
                     case InputType.Int:
-                        return (double)_intInput.Number;
+                        return _intInput.Number;
                     default:
 
                         System.Text.RegularExpressions.Regex regex1 = new Regex(@"^(?=[+\-]?\.?\d)[+\-]?\d*(\.\d*)?$");
