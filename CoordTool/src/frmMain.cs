@@ -121,8 +121,8 @@ namespace CoordTool
             Formloading = true;
 
             cbAngleType2.Visible = false;
-            int j1 = 0;
-            int j2 = 0;
+            int sourceAngleIndex = 0;
+            int targetAngleIndex = 0;
 
             string exePath = Application.ExecutablePath;
             exePath = exePath.Substring(0, exePath.LastIndexOf("\\") + 1);
@@ -144,20 +144,20 @@ namespace CoordTool
                 // Mode code 1 means XYZ, 2 means BLH and any other value means grid. A missing
                 // line gives null, Int32.Parse throws, and the catch below leaves the remaining
                 // settings unread.
-                int i1 = Int32.Parse(sr.ReadLine());
-                int i2 = Int32.Parse(sr.ReadLine());
-                j1 = Int32.Parse(sr.ReadLine());
-                j2 = Int32.Parse(sr.ReadLine());
+                int sourceMode = Int32.Parse(sr.ReadLine());
+                int targetMode = Int32.Parse(sr.ReadLine());
+                sourceAngleIndex = Int32.Parse(sr.ReadLine());
+                targetAngleIndex = Int32.Parse(sr.ReadLine());
                 // Assigning SelectedIndex and Checked fires the change handlers, which redraw the
                 // boxes from the still-zero fields; the saved texts written afterwards overwrite
                 // that redraw.
-                cbAngleType1.SelectedIndex = j1;
-                cbAngleType2.SelectedIndex = j2;
-                if (i1 == 1)
+                cbAngleType1.SelectedIndex = sourceAngleIndex;
+                cbAngleType2.SelectedIndex = targetAngleIndex;
+                if (sourceMode == 1)
                 {
                     rbXYZ1.Checked = true;
                 }
-                else if (i1 == 2)
+                else if (sourceMode == 2)
                 {
                     rbBLH1.Checked = true;
                 }
@@ -166,11 +166,11 @@ namespace CoordTool
                     rbxyh1.Checked = true;
                 }
 
-                if (i2 == 1)
+                if (targetMode == 1)
                 {
                     rbXYZ2.Checked = true;
                 }
-                else if (i2 == 2)
+                else if (targetMode == 2)
                 {
                     rbBLH2.Checked = true;
                 }
@@ -193,9 +193,9 @@ namespace CoordTool
                 // name.
                 if (File.Exists(DatumReader.FixPath(GeoPath + "\\" + Document.Instance.DatumName + ".dam")))
                 {
-                    bool b23 = true;
-                    Document.Instance.myDatumPar = DatumReader.ReadDatumPar(GeoPath + "\\" + Document.Instance.DatumName + ".dam", ref b23, GeoPath);
-                    if (!b23)
+                    bool succeed = true;
+                    Document.Instance.myDatumPar = DatumReader.ReadDatumPar(GeoPath + "\\" + Document.Instance.DatumName + ".dam", ref succeed, GeoPath);
+                    if (!succeed)
                     {
                         // After a failed read the defaults are used and the name is cleared, so
                         // the unreadable name is not written again at close.
@@ -329,10 +329,10 @@ namespace CoordTool
             //计算空间坐标
             Coord.BtoX(Document.Instance.myTempPar.pEllipser[Document.Instance.myDatumPar.SouceEllips].A, Document.Instance.myTempPar.pEllipser[Document.Instance.myDatumPar.SouceEllips].F, B1, L1, H1, ref X1, ref Y1, ref Z1);
 
-            // x12 only receives the output in the slot that GetxyhValue fills with H2, and is then
+            // unusedH only receives the output in the slot that GetxyhValue fills with H2, and is then
             // discarded; the source grid height is taken from H1 instead.
-            double x12 = 0;
-            Coord.Btox((Coord.ProjectionEnum)Document.Instance.myDatumPar.ProjModel, Document.Instance.myTempPar.pEllipser[Document.Instance.myDatumPar.SouceEllips].A, Document.Instance.myTempPar.pEllipser[Document.Instance.myDatumPar.SouceEllips].F, Document.Instance.myDatumPar.PPs, B1, L1, ref x12, ref x1, ref y1, Document.Instance.myDatumPar.PPs.North, Document.Instance.myDatumPar.PPs.Eath);
+            double unusedH = 0;
+            Coord.Btox((Coord.ProjectionEnum)Document.Instance.myDatumPar.ProjModel, Document.Instance.myTempPar.pEllipser[Document.Instance.myDatumPar.SouceEllips].A, Document.Instance.myTempPar.pEllipser[Document.Instance.myDatumPar.SouceEllips].F, Document.Instance.myDatumPar.PPs, B1, L1, ref unusedH, ref x1, ref y1, Document.Instance.myDatumPar.PPs.North, Document.Instance.myDatumPar.PPs.Eath);
             h1 = H1;
 
             UpdateSource();
@@ -733,9 +733,7 @@ namespace CoordTool
                     // with whatever the constructor, the settings file or the dialog last loaded.
                     Coord.BLHtoxyh(Document.Instance.myDatumPar, Document.Instance.myTempPar, B, L, h, ref x, ref y, ref H);
 
-                    string OutData = "";
-                    OutData = name + "," + x.ToString("f4") + "," + y.ToString("f4") + "," + H.ToString("f4");
-                    sw.WriteLine(OutData);
+                    sw.WriteLine(name + "," + x.ToString("f4") + "," + y.ToString("f4") + "," + H.ToString("f4"));
                     // Flushing after every point keeps the points already converted in the output
                     // file when a later line fails.
                     sw.Flush();
@@ -805,11 +803,9 @@ namespace CoordTool
 
                     Coord.xyhtoBLH(Document.Instance.myDatumPar, Document.Instance.myTempPar, x, y, h, ref B, ref L, ref H);
 
-                    string OutData = "";
-                    OutData = name + "," + Coord.RadianStrOut(3, B, true) + "," + Coord.RadianStrOut(3, L, false) + "," + H.ToString("f4");
                     // There is no per-line flush here; buffered lines reach the file when Close
                     // runs in the finally block, also after a failing line.
-                    sw.WriteLine(OutData);
+                    sw.WriteLine(name + "," + Coord.RadianStrOut(3, B, true) + "," + Coord.RadianStrOut(3, L, false) + "," + H.ToString("f4"));
 
                 }
                 //finish
@@ -1085,12 +1081,10 @@ namespace CoordTool
                         y = 0;
                         H = 0;
                         Coord.BLHtoxyh(Document.Instance.myDatumPar, Document.Instance.myTempPar, B, L, h, ref x, ref y, ref H);
-                        string OutData = "";
                         // The output line holds time, B and L as returned by GetRadian in default
                         // formatting, the input altitude, grid x, y and H with four decimals, then
                         // fix quality and satellite count.
-                        OutData = name + "," + B.ToString() + "," + L.ToString() + "," + h.ToString() + "," + x.ToString("f4") + "," + y.ToString("f4") + "," + H.ToString("f4") + "," + vals[6] + "," + vals[7];
-                        sw.WriteLine(OutData);
+                        sw.WriteLine(name + "," + B.ToString() + "," + L.ToString() + "," + h.ToString() + "," + x.ToString("f4") + "," + y.ToString("f4") + "," + H.ToString("f4") + "," + vals[6] + "," + vals[7]);
                         sw.Flush();
                     }
 
@@ -1143,22 +1137,22 @@ namespace CoordTool
             // inverse of A2 times A0, computed here.
             Matrix A0 = this.GetA(Par0);
             Matrix A2 = this.GetA(Par2);
-            Matrix Ax = A2.InvertGaussJordan() * A0;
+            Matrix A1 = A2.InvertGaussJordan() * A0;
             //计算dX
             Matrix dX0 = this.GetDX(Par0);
             Matrix dX2 = this.GetDX(Par2);
             // The constant terms give dX1 as the inverse of A2 times (dX0 − dX2).
-            Matrix dXx = A2.InvertGaussJordan() * (dX0 - dX2);
-            Par1.DX = dXx[0, 0];
-            Par1.DY = dXx[1, 0];
-            Par1.DZ = dXx[2, 0];
+            Matrix dX1 = A2.InvertGaussJordan() * (dX0 - dX2);
+            Par1.DX = dX1[0, 0];
+            Par1.DY = dX1[1, 0];
+            Par1.DZ = dX1[2, 0];
             //旋转角
-            Par1.WX = (Ax[1, 2] - Ax[2, 1]) / 2;
-            Par1.WY = (-Ax[0, 2] + Ax[2, 0]) / 2;
-            Par1.WZ = (-Ax[1, 0] + Ax[0, 1]) / 2;
+            Par1.WX = (A1[1, 2] - A1[2, 1]) / 2;
+            Par1.WY = (-A1[0, 2] + A1[2, 0]) / 2;
+            Par1.WZ = (-A1[1, 0] + A1[0, 1]) / 2;
             // Scale comes from the mean diagonal: a diagonal of 1.00001 gives 0.00001 after
             // subtracting 1, and 10 after multiplying by 1000000.
-            Par1.K = ((Ax[0, 0] + Ax[1, 1] + Ax[2, 2]) / 3 - 1) * 1000000;
+            Par1.K = ((A1[0, 0] + A1[1, 1] + A1[2, 2]) / 3 - 1) * 1000000;
             this.tbA1.Text = Par1.GetString2();
             // Runs the check at once so lberror shows how well the derived Par1 reproduces Par0.
             this.tbTest_Click(sender, e);
@@ -1272,8 +1266,7 @@ namespace CoordTool
                     {
                         // B84 and L84 are passed unchanged to the grid interpolation, and its
                         // result is returned as the correction.
-                        double deltaH = Grid.GridFixHeight(datumPar.pHFixGrid, B84, L84);
-                        return deltaH;                        
+                        return Grid.GridFixHeight(datumPar.pHFixGrid, B84, L84);
                     }
                 }
             }
@@ -1282,13 +1275,11 @@ namespace CoordTool
 
         public static string GetAppPath()
         {
-            string filepath = "";
             Match sm = Regex.Match(Assembly.GetExecutingAssembly().GetName().CodeBase.Replace("/", @"\"), @"(?<=file:\\\\\\|^)(?:[^\\]+)?(\\[^\\]+)+(?=\\[^\\]+)");
             // A CodeBase the pattern cannot match throws instead of returning an empty path.
             if (!sm.Success) throw new Exception("Get execute path error.Can not run on this system.");
             // The trailing backslash lets callers append folder or file names directly.
-            filepath = sm.Value + @"\";
-            return filepath;
+            return sm.Value + @"\";
         }    
 
     }
