@@ -210,6 +210,7 @@ namespace CoordTool
             double tempx;
             double tempy;
             double temph;
+            double tempz;
 
             if (rbBLH.Checked)
             {
@@ -220,12 +221,12 @@ namespace CoordTool
 
                 tempx = 0;
                 tempy = 0;
-                tempB = 0;
+                tempz = 0;
                 QUADATIA.CoordLib.Coord.BtoX(Document.Instance.myTempPar.pEllipser[Document.Instance.myDatumPar.SouceEllips].A, Document.Instance.myTempPar.pEllipser[Document.Instance.myDatumPar.SouceEllips].F,
-                    p.B, p.L, p.H, ref tempx, ref tempy, ref tempB);
+                    p.B, p.L, p.H, ref tempx, ref tempy, ref tempz);
                 p.X = tempx;
                 p.Y = tempy;
-                p.Z = tempB;
+                p.Z = tempz;
 
 
             }
@@ -255,12 +256,12 @@ namespace CoordTool
 
                 tempx = 0;
                 tempy = 0;
-                tempB = 0;
+                tempz = 0;
                 QUADATIA.CoordLib.Coord.BtoX(Document.Instance.myTempPar.pEllipser[Document.Instance.myDatumPar.LocalEllips].A, Document.Instance.myTempPar.pEllipser[Document.Instance.myDatumPar.LocalEllips].F,
-                    p.B2, p.L2, p.H2, ref tempx, ref tempy, ref tempB);
+                    p.B2, p.L2, p.H2, ref tempx, ref tempy, ref tempz);
                 p.X2 = tempx;
                 p.Y2 = tempy;
-                p.Z2 = tempB;
+                p.Z2 = tempz;
 
                 tempx = 0;
                 tempy = 0;
@@ -347,14 +348,8 @@ namespace CoordTool
             }
             else if (p.CoordType == "XYZ")
             {
-                tempx = 0;
-                tempy = 0;
-                temph = 0;
                 QUADATIA.CoordLib.Coord.XtoB(Document.Instance.myTempPar.pEllipser[Document.Instance.myDatumPar.SouceEllips].A, Document.Instance.myTempPar.pEllipser[Document.Instance.myDatumPar.SouceEllips].F,
-                   p.X, p.Y, p.Z, ref tempx, ref tempy, ref temph);
-                one.B = tempx;
-                one.L = tempy;
-                one.H = temph;
+                   p.X, p.Y, p.Z, ref one.B, ref one.L, ref one.H);
             }
             else 
             {
@@ -545,7 +540,6 @@ namespace CoordTool
                 }
                 double sx = 0;
                 double sy = 0;
-                double sh= 0;
                 double h = 0;
                 QUADATIA.CoordLib.QUADATIACalusFour one = new QUADATIA.CoordLib.QUADATIACalusFour();
                 h = p.H;
@@ -584,7 +578,6 @@ namespace CoordTool
                 }
                 double sx = 0;
                 double sy = 0;
-                double sh = 0;
                 double h = 0;
                 QUADATIA.CoordLib.QUADATIACalusH one = new QUADATIA.CoordLib.QUADATIACalusH();
                 h = p.H;
@@ -783,12 +776,6 @@ namespace CoordTool
                         string[] datafiled;
                         int idx = 0;
                         OnePt one;
-                        double tempB;
-                        double tempL;
-                        double temph;
-                        double tempx;
-                        double tempy;
-                        double tempz;
                         switch (dlg.FilterIndex)
                         {
                             case 1:
@@ -803,18 +790,12 @@ namespace CoordTool
                                     one.CoordType2 = "xyh";
                                     one.Name = datafiled[0];
                                     one.Key = System.Environment.TickCount + idx;
-                                    tempB = QUADATIA.CoordLib.Coord.DMSParser(3, datafiled[1].Trim());
-                                    tempL = QUADATIA.CoordLib.Coord.DMSParser(3, datafiled[2].Trim());
-                                    temph = MydoubleParse(datafiled[3].Trim());
-                                    tempx = MydoubleParse(datafiled[4].Trim());
-                                    tempy = MydoubleParse(datafiled[5].Trim());
-                                    tempz = MydoubleParse(datafiled[6].Trim());
-                                    one.B = tempB;
-                                    one.L = tempL;
-                                    one.H = temph;
-                                    one.x = tempx;
-                                    one.y = tempy;
-                                    one.h = tempz;
+                                    one.B = QUADATIA.CoordLib.Coord.DMSParser(3, datafiled[1].Trim());
+                                    one.L = QUADATIA.CoordLib.Coord.DMSParser(3, datafiled[2].Trim());
+                                    one.H = MydoubleParse(datafiled[3].Trim());
+                                    one.x = MydoubleParse(datafiled[4].Trim());
+                                    one.y = MydoubleParse(datafiled[5].Trim());
+                                    one.h = MydoubleParse(datafiled[6].Trim());
                                     one.UpdateFromBLHxyh();
                                     listPoint.Add(one);
                                 }
@@ -831,18 +812,12 @@ namespace CoordTool
                                     one.CoordType2 = "XYZ";
                                     one.Name = datafiled[0];
                                     one.Key = System.Environment.TickCount + idx;
-                                    tempB = MydoubleParse(datafiled[1].Trim());
-                                    tempL = MydoubleParse(datafiled[2].Trim());
-                                    temph = MydoubleParse(datafiled[3].Trim());
-                                    tempx = MydoubleParse(datafiled[4].Trim());
-                                    tempy = MydoubleParse(datafiled[5].Trim());
-                                    tempz = MydoubleParse(datafiled[6].Trim());
-                                    one.X = tempB;
-                                    one.Y = tempL;
-                                    one.Z = temph;
-                                    one.X2 = tempx;
-                                    one.Y2 = tempy;
-                                    one.Z2 = tempz;
+                                    one.X = MydoubleParse(datafiled[1].Trim());
+                                    one.Y = MydoubleParse(datafiled[2].Trim());
+                                    one.Z = MydoubleParse(datafiled[3].Trim());
+                                    one.X2 = MydoubleParse(datafiled[4].Trim());
+                                    one.Y2 = MydoubleParse(datafiled[5].Trim());
+                                    one.Z2 = MydoubleParse(datafiled[6].Trim());
                                     one.UpdateFromXYZXYZ();
                                     listPoint.Add(one);
                                 }
@@ -1100,10 +1075,10 @@ namespace CoordTool
                 double tempH = 0;
                 for (int i = 0; i < listPoint.Count; i++)
                 {
-                    string T = listPoint[i].Name + ',';
+                    string line = listPoint[i].Name + ',';
                     if (listPoint[i].CoordType == "BLH")
                     {
-                        T += QUADATIA.CoordLib.Coord.Radian2DMS(3, listPoint[i].B, false, false)
+                        line += QUADATIA.CoordLib.Coord.Radian2DMS(3, listPoint[i].B, false, false)
                         + ',' + QUADATIA.CoordLib.Coord.Radian2DMS(3, listPoint[i].L, false, false)
                         + ',' + listPoint[i].H.ToString() + ',';
                     }
@@ -1114,14 +1089,14 @@ namespace CoordTool
                         Document.Instance.myTempPar.pEllipser[Document.Instance.myDatumPar.SouceEllips].F,
                         listPoint[i].X, listPoint[i].Y, listPoint[i].Z,
                         ref tempB, ref tempL, ref tempH);
-                        T += QUADATIA.CoordLib.Coord.Radian2DMS(3, tempB, false, false)
+                        line += QUADATIA.CoordLib.Coord.Radian2DMS(3, tempB, false, false)
                         + ',' + QUADATIA.CoordLib.Coord.Radian2DMS(3, tempL, false, false)
                         + ',' + tempH.ToString() + ',';
                     }
-                    T += listPoint[i].x.ToString() + ','
+                    line += listPoint[i].x.ToString() + ','
                         + listPoint[i].y.ToString() + ','
                         + listPoint[i].h.ToString() + Environment.NewLine;
-                    sw.Write(T);
+                    sw.Write(line);
                 }
             }
             catch
@@ -1155,24 +1130,12 @@ namespace CoordTool
                     one.CoordType2 = "xyh";
                     one.Name = datafiled[0];
                     one.Key = System.Environment.TickCount + idx;
-                    double tempB;
-                    double tempL;
-                    double temph;
-                    double tempx;
-                    double tempy;
-                    double tempz;
-                    tempB = QUADATIA.CoordLib.Coord.DMSParser(3, datafiled[1]);
-                    tempL = QUADATIA.CoordLib.Coord.DMSParser(3, datafiled[2]);
-                    temph = MydoubleParse(datafiled[3]);
-                    tempx = MydoubleParse(datafiled[4]);
-                    tempy = MydoubleParse(datafiled[5]);
-                    tempz = MydoubleParse(datafiled[6]);
-                    one.B = tempB;
-                    one.L = tempL;
-                    one.H = temph;
-                    one.x = tempx;
-                    one.y = tempy;
-                    one.h = tempz;
+                    one.B = QUADATIA.CoordLib.Coord.DMSParser(3, datafiled[1]);
+                    one.L = QUADATIA.CoordLib.Coord.DMSParser(3, datafiled[2]);
+                    one.H = MydoubleParse(datafiled[3]);
+                    one.x = MydoubleParse(datafiled[4]);
+                    one.y = MydoubleParse(datafiled[5]);
+                    one.h = MydoubleParse(datafiled[6]);
                     one.UpdateFromBLHxyh();
                     listPoint.Add(one);
                 }
