@@ -546,19 +546,19 @@ namespace CoordTool
             Par2.sWZ = 0;
             Par2.K = double.Parse(((r.NextDouble() * 100 - 50)).ToString("f1"));
             tbA2.Text = Par2.GetString2();
-            Matrix A1 = GetA(Par0);
+            Matrix A0 = GetA(Par0);
             Matrix A2 = GetA(Par2);
-            Matrix SPar = A2.InvertGaussJordan() * A1;
-            Matrix DX1 = GetDX(Par0);
+            Matrix A1 = A2.InvertGaussJordan() * A0;
+            Matrix DX0 = GetDX(Par0);
             Matrix DX2 = GetDX(Par2);
-            Matrix DXS = A2.InvertGaussJordan() * (DX1 - DX2);
-            Par1.DX = DXS[0, 0];
-            Par1.DY = DXS[1, 0];
-            Par1.DZ = DXS[2, 0];
-            Par1.WX = (SPar[1, 2] - SPar[2, 1]) / 2;
-            Par1.WY = (-(SPar[0, 2] - SPar[2, 0])) / 2;
-            Par1.WZ = (-(SPar[1, 0] - SPar[0, 1])) / 2;
-            Par1.K = ((SPar[0, 0] + SPar[1, 1] + SPar[2, 2]) / 3 - 1) * 1E6;
+            Matrix DX1 = A2.InvertGaussJordan() * (DX0 - DX2);
+            Par1.DX = DX1[0, 0];
+            Par1.DY = DX1[1, 0];
+            Par1.DZ = DX1[2, 0];
+            Par1.WX = (A1[1, 2] - A1[2, 1]) / 2;
+            Par1.WY = (-(A1[0, 2] - A1[2, 0])) / 2;
+            Par1.WZ = (-(A1[1, 0] - A1[0, 1])) / 2;
+            Par1.K = ((A1[0, 0] + A1[1, 1] + A1[2, 2]) / 3 - 1) * 1E6;
 
             tbA1.Text = Par1.GetString2();
 
@@ -613,13 +613,11 @@ namespace CoordTool
 
         public static string GetAppPath()
         {
-            string AppPath = "";
             System.Reflection.Assembly asm = System.Reflection.Assembly.GetExecutingAssembly();
             System.Text.RegularExpressions.Match match = System.Text.RegularExpressions.Regex.Match(asm.GetName().CodeBase.Replace(@"/", @"\"), @"(?<=file:\\\\\\|^)(?:[^\\]+)?(\\[^\\]+)+(?=\\[^\\]+)");
             if (!match.Success)
                 throw new Exception("Get execute path error.Can not run on this system.");
-            AppPath = match.Value + @"\";
-            return AppPath;
+            return match.Value + @"\";
         }
 
         private void btCORSConvert_Click(object sender, EventArgs e)
@@ -670,8 +668,8 @@ namespace CoordTool
             {
                 //本地椭球分高方式
                 double deltaH = GetDeltaH(datumPar, B, L);
-                double deltaL = GetLocalH(datumPar, tempPar, X, Y, Z);
-                double deltaglobal = deltaH + (deltaL - H);
+                double localh = GetLocalH(datumPar, tempPar, X, Y, Z);
+                double deltaglobal = deltaH + (localh - H);
                 H -= deltaglobal;
                 Coord.BtoX(Document.Instance.myTempPar.pEllipser[Document.Instance.myDatumPar.SouceEllips].A,
                     Document.Instance.myTempPar.pEllipser[Document.Instance.myDatumPar.SouceEllips].F,
@@ -683,8 +681,8 @@ namespace CoordTool
             tbA.Text = Document.Instance.myDatumPar.SPs.GetString2();
             tbA2.Text = par2.GetString2();
             tbA1.Text = sPare.GetString2();
-            Coord.XtoX((Coord.ConvertEnum)Coord.ConvertEnum.ConvertMode_7Parameter, sPare, ref X, ref Y, ref Z);
-            Coord.XtoX((Coord.ConvertEnum)Coord.ConvertEnum.ConvertMode_7Parameter, par2, ref X, ref Y, ref Z);
+            Coord.XtoX(Coord.ConvertEnum.ConvertMode_7Parameter, sPare, ref X, ref Y, ref Z);
+            Coord.XtoX(Coord.ConvertEnum.ConvertMode_7Parameter, par2, ref X, ref Y, ref Z);
 
             //从三参数或者七参数改正后的坐标到二维
             Coord.XtoB(tempPar.pEllipser[datumPar.LocalEllips].A, tempPar.pEllipser[datumPar.LocalEllips].F,
@@ -702,19 +700,19 @@ namespace CoordTool
         public QUADATIASevenPar Get7Par(QUADATIASevenPar Par0, QUADATIASevenPar Par2)
         {
             QUADATIASevenPar Par1 = new QUADATIASevenPar();
-            Matrix A1 = GetA(Par0);
+            Matrix A0 = GetA(Par0);
             Matrix A2 = GetA(Par2);
-            Matrix SPar = A2.InvertGaussJordan() * A1;
-            Matrix DX1 = GetDX(Par0);
+            Matrix A1 = A2.InvertGaussJordan() * A0;
+            Matrix DX0 = GetDX(Par0);
             Matrix DX2 = GetDX(Par2);
-            Matrix DXS = A2.InvertGaussJordan() * (DX1 - DX2);
-            Par1.DX = DXS[0, 0];
-            Par1.DY = DXS[1, 0];
-            Par1.DZ = DXS[2, 0];
-            Par1.WX = (SPar[1, 2] - SPar[2, 1]) / 2;
-            Par1.WY = (-(SPar[0, 2] - SPar[2, 0])) / 2;
-            Par1.WZ = (-(SPar[1, 0] - SPar[0, 1])) / 2;
-            Par1.K = ((SPar[0, 0] + SPar[1, 1] + SPar[2, 2]) / 3 - 1) * 1E6;
+            Matrix DX1 = A2.InvertGaussJordan() * (DX0 - DX2);
+            Par1.DX = DX1[0, 0];
+            Par1.DY = DX1[1, 0];
+            Par1.DZ = DX1[2, 0];
+            Par1.WX = (A1[1, 2] - A1[2, 1]) / 2;
+            Par1.WY = (-(A1[0, 2] - A1[2, 0])) / 2;
+            Par1.WZ = (-(A1[1, 0] - A1[0, 1])) / 2;
+            Par1.K = ((A1[0, 0] + A1[1, 1] + A1[2, 2]) / 3 - 1) * 1E6;
             return Par1;
         }
 
@@ -725,7 +723,6 @@ namespace CoordTool
                 if (datumPar.HGridFile != "" && datumPar.HGridFile.Length > 4 && datumPar.HGridFile.IndexOf('.') > 0)
                 {
                     string AppPath = GetAppPath();
-                    double H;
                     switch (datumPar.HGridFile.Substring(datumPar.HGridFile.Length - 3, 3).ToUpper())
                     {
                         case "ZGF":
@@ -753,8 +750,7 @@ namespace CoordTool
 
                     if (System.IO.File.Exists(datumPar.pHFixGrid.FilePath))
                     {
-                        H = Grid.GridFixHeight(datumPar.pHFixGrid, B84, L84);
-                        return H;
+                        return Grid.GridFixHeight(datumPar.pHFixGrid, B84, L84);
                     }
                 }
             }

@@ -67,7 +67,7 @@ namespace CoordTool
         {
             Formloading = true;
             cbAngleType2.Visible = false;
-            int i1 = 0, i2 = 0;
+            int item1 = 0, item2 = 0;
             string pathstr = System.Windows.Forms.Application.ExecutablePath;
             pathstr = pathstr.Substring(0, pathstr.LastIndexOf("\\") + 1);//去掉文件名，返回目录
             if (!File.Exists(pathstr + "CoordSettings.txt")) { return; }
@@ -75,23 +75,23 @@ namespace CoordTool
             try
             {
                 Document.Instance.Read(sr);
-                int a1 = int.Parse(sr.ReadLine());
-                int a2 = int.Parse(sr.ReadLine());
-                i1 = int.Parse(sr.ReadLine());
-                i2 = int.Parse(sr.ReadLine());
+                int index1 = int.Parse(sr.ReadLine());
+                int index2 = int.Parse(sr.ReadLine());
+                item1 = int.Parse(sr.ReadLine());
+                item2 = int.Parse(sr.ReadLine());
 
-                cbAngleType1.SelectedIndex = i1;
-                cbAngleType2.SelectedIndex = i2;
+                cbAngleType1.SelectedIndex = item1;
+                cbAngleType2.SelectedIndex = item2;
 
-                if (a1 == 1)
+                if (index1 == 1)
                     this.rbXYZ1.Checked = true;
-                else if (a1 == 2)
+                else if (index1 == 2)
                     this.rbBLH1.Checked = true;
                 else this.rbxyh1.Checked = true;
 
-                if (a2 == 1)
+                if (index2 == 1)
                     this.rbXYZ2.Checked = true;
-                else if (a2 == 2)
+                else if (index2 == 2)
                     this.rbBLH2.Checked = true;
                 else this.rbxyh2.Checked = true;
 
@@ -108,11 +108,11 @@ namespace CoordTool
                 Document.Instance.DatumName = sr.ReadLine();
                 if (File.Exists(DatumReader.FixPath(this.GeoPath + "\\" + Document.Instance.DatumName + ".dam")))
                 {
-                    bool ret = true;
+                    bool suc = true;
                     Document.Instance.myDatumPar = DatumReader.ReadDatumPar(
-                        GeoPath + "\\" + Document.Instance.DatumName + ".dam", ref ret, GeoPath);
+                        GeoPath + "\\" + Document.Instance.DatumName + ".dam", ref suc, GeoPath);
 
-                    if (!ret)
+                    if (!suc)
                     {
                         Document.Instance.myDatumPar = new QUADATIADatumPar();
                         MessageBox.Show(Document.Instance.DatumName + CoordTool.Properties.Resources.strFailedtoRead);
@@ -540,7 +540,6 @@ namespace CoordTool
                 {
                     string pathstr = GetAppPath();
 
-                    double ret;
                     string ext = datumPar.HGridFile.Substring(datumPar.HGridFile.Length - 3, 3).ToUpper();
                     switch (ext)
                     {
@@ -560,8 +559,7 @@ namespace CoordTool
                     }
                     if (File.Exists(datumPar.pHFixGrid.FilePath))
                     {
-                        ret = QUADATIA.CoordLib.Grid.GridFixHeight(datumPar.pHFixGrid, B84, L84);
-                        return ret;
+                        return QUADATIA.CoordLib.Grid.GridFixHeight(datumPar.pHFixGrid, B84, L84);
                     }
                 }
             }
@@ -589,12 +587,10 @@ namespace CoordTool
 
         public static string GetAppPath()
         {
-            string strPath = "";
-            Match r = Regex.Match(Assembly.GetExecutingAssembly().GetName().CodeBase.Replace('/', '\\'),
+            Match match = Regex.Match(Assembly.GetExecutingAssembly().GetName().CodeBase.Replace('/', '\\'),
                 @"(?<=file:\\\\\\|^)(?:[^\\]+)?(\\[^\\]+)+(?=\\[^\\]+)");
-            if (!r.Success) throw (new Exception("Get execute path error.Can not run on this system."));
-            strPath = r.Value + "\\";
-            return strPath;
+            if (!match.Success) throw (new Exception("Get execute path error.Can not run on this system."));
+            return match.Value + "\\";
         }
 
         private void btCORSConvert_Click(object sender, EventArgs e)
