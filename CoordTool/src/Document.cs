@@ -56,7 +56,7 @@ namespace CoordTool
             }
         }
 
-        public static string GetTheadLanguageString()
+        public static string GetThreadLanguageString()
         {
             if (lang == 0)
             {
@@ -109,12 +109,9 @@ namespace CoordTool
         {
             try
             {
-                string aa = "";
-                string json = fs.ReadLine();
+                string line = fs.ReadLine();
 
-                aa = json.Split('=')[1];
-
-                lang = int.Parse(aa);
+                lang = int.Parse(line.Split('=')[1]);
             }
             catch
             {

@@ -45,7 +45,7 @@ namespace CoordTool
             }
             // Set before frmMain is created, so its resources load in this culture.
             System.Threading.Thread.CurrentThread.CurrentUICulture = System.Globalization.CultureInfo.CreateSpecificCulture(Document.GetLanguageString());
-            System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.CreateSpecificCulture(Document.GetTheadLanguageString());
+            System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.CreateSpecificCulture(Document.GetThreadLanguageString());
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             // "CoordTool.exe cors" opens the CORS check window instead of the main window.

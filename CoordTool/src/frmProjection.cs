@@ -242,7 +242,6 @@ namespace CoordTool
                 string i_pointname;
                 double i_x, i_y, i_h;
                 double i_x2, i_y2, i_h2;
-                string outputstring;
 
                 string myexception;
                 try
@@ -278,9 +277,7 @@ namespace CoordTool
                             return;
                         }
 
-                        outputstring = "";
-                        outputstring = i_pointname + "," + i_x2.ToString("f4") + "," + i_y2.ToString("f4") + "," + i_h2.ToString("f4");
-                        theWriter.WriteLine(outputstring);
+                        theWriter.WriteLine(i_pointname + "," + i_x2.ToString("f4") + "," + i_y2.ToString("f4") + "," + i_h2.ToString("f4"));
                         // Flushing after each line makes the output on disk grow as the run
                         // proceeds.
                         theWriter.Flush();
@@ -325,13 +322,13 @@ namespace CoordTool
 
         private void btConverFileOutput_Click(object sender, EventArgs e)
         {
-            SaveFileDialog inputdlg = new SaveFileDialog();
-            inputdlg.Filter = "Text File(*.txt)|*.txt|All(*.*)|*.*";
-            if (inputdlg.ShowDialog() == DialogResult.OK)
+            SaveFileDialog outputdlg = new SaveFileDialog();
+            outputdlg.Filter = "Text File(*.txt)|*.txt|All(*.*)|*.*";
+            if (outputdlg.ShowDialog() == DialogResult.OK)
             {
-                if (inputdlg.FileName != "")
+                if (outputdlg.FileName != "")
                 {
-                    this.tbConverFileOutputPath.Text = inputdlg.FileName;
+                    this.tbConverFileOutputPath.Text = outputdlg.FileName;
                 }
             }
         }
