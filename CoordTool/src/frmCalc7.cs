@@ -88,7 +88,7 @@ namespace CoordTool
 
             }
         }
-        private QUADATIA.CoordLib.QUADATIADatumPar temp = new QUADATIA.CoordLib.QUADATIADatumPar();
+        private QUADATIA.CoordLib.QUADATIADatumPar calcDatumPar = new QUADATIA.CoordLib.QUADATIADatumPar();
         public List<OnePt> listPoint = new List<OnePt>();
         private QUADATIA.CoordLib.ZHDHFixPar hfixpar = new QUADATIA.CoordLib.ZHDHFixPar();
         private QUADATIA.CoordLib.QUADATIAFourPar fourpar = new QUADATIA.CoordLib.QUADATIAFourPar();
@@ -498,26 +498,26 @@ namespace CoordTool
             }
             btCalh_Click();
             btCal4_Click();
-            temp = new QUADATIA.CoordLib.QUADATIADatumPar();
-            temp.SouceEllips= Document.Instance.myDatumPar.SouceEllips;
-            temp.LocalEllips = Document.Instance.myDatumPar.LocalEllips;
-            temp.ProjModel = Document.Instance.myDatumPar.ProjModel;
-            temp.helmertformula = Document.Instance.myDatumPar.helmertformula;
-            temp.PPs = Document.Instance.myDatumPar.PPs.Clone();
-            temp.ConvertModel = 0;
+            calcDatumPar = new QUADATIA.CoordLib.QUADATIADatumPar();
+            calcDatumPar.SouceEllips= Document.Instance.myDatumPar.SouceEllips;
+            calcDatumPar.LocalEllips = Document.Instance.myDatumPar.LocalEllips;
+            calcDatumPar.ProjModel = Document.Instance.myDatumPar.ProjModel;
+            calcDatumPar.helmertformula = Document.Instance.myDatumPar.helmertformula;
+            calcDatumPar.PPs = Document.Instance.myDatumPar.PPs.Clone();
+            calcDatumPar.ConvertModel = 0;
             QUADATIA.CoordLib.Coord.HFixEnum type = (QUADATIA.CoordLib.Coord.HFixEnum)(cbHeightFixmode.SelectedIndex + 1);
-            temp.HeightModel = 1;
-            temp.HFixModel = (int)type;
-            temp.HPs = hfixpar.Clone();
-            temp.PaneModel = 1;
-            temp.FPs = fourpar.Clone();
+            calcDatumPar.HeightModel = 1;
+            calcDatumPar.HFixModel = (int)type;
+            calcDatumPar.HPs = hfixpar.Clone();
+            calcDatumPar.PaneModel = 1;
+            calcDatumPar.FPs = fourpar.Clone();
             for (int i = 0; i < listPoint.Count; i++)
             {
                 OnePt p = listPoint[i];
                 double t_x = 0;
                 double t_y = 0;
                 double t_h = 0;
-                QUADATIA.CoordLib.Coord.BLHtoxyh(temp, Document.Instance.myTempPar, p.B, p.L, p.H, ref t_x, ref t_y, ref t_h);
+                QUADATIA.CoordLib.Coord.BLHtoxyh(calcDatumPar, Document.Instance.myTempPar, p.B, p.L, p.H, ref t_x, ref t_y, ref t_h);
                 p.dx = p.x - t_x;
                 p.dy = p.y - t_y;
                 p.dh = p.h - t_h;
@@ -635,7 +635,7 @@ namespace CoordTool
         private void btCalc_Click(object sender, EventArgs e)
         {
             sevenpar = new QUADATIA.CoordLib.QUADATIASevenPar();
-            List<QUADATIA.CoordLib.QUADATIACalusSeven> cz = new List<QUADATIA.CoordLib.QUADATIACalusSeven>();
+            List<QUADATIA.CoordLib.QUADATIACalusSeven> data = new List<QUADATIA.CoordLib.QUADATIACalusSeven>();
             for (int i = 0; i < listPoint.Count; i++)
             {
                 OnePt p = listPoint[i];
@@ -650,15 +650,15 @@ namespace CoordTool
                 one.x = p.x;
                 one.y = p.y;
                 one.h = p.h;
-                cz.Add(one);
+                data.Add(one);
             }
            
-            if (cz.Count < 3)
+            if (data.Count < 3)
             {
                 tbInfo.Text = Properties.Resources.strPointNotEnough;
                 return;
             }
-            QUADATIA.CoordLib.Coord.GetSevenPar(cz.ToArray(), QUADATIA.CoordLib.Coord.ConvertEnum.ConvertMode_7Parameter,
+            QUADATIA.CoordLib.Coord.GetSevenPar(data.ToArray(), QUADATIA.CoordLib.Coord.ConvertEnum.ConvertMode_7Parameter,
                     (QUADATIA.CoordLib.Coord.ProjectionEnum)Document.Instance.myDatumPar.ProjModel,
                     Document.Instance.myDatumPar.PPs,
                     Document.Instance.myTempPar.pEllipser[Document.Instance.myDatumPar.SouceEllips].A,
@@ -666,21 +666,21 @@ namespace CoordTool
                     Document.Instance.myTempPar.pEllipser[Document.Instance.myDatumPar.LocalEllips].A,
                     Document.Instance.myTempPar.pEllipser[Document.Instance.myDatumPar.LocalEllips].F,
                    ref sevenpar);
-            temp = new QUADATIA.CoordLib.QUADATIADatumPar();
-            temp.SouceEllips = Document.Instance.myDatumPar.SouceEllips;
-            temp.LocalEllips = Document.Instance.myDatumPar.LocalEllips;
-            temp.ProjModel = Document.Instance.myDatumPar.ProjModel;
-            temp.helmertformula = Document.Instance.myDatumPar.helmertformula;
-            temp.PPs = Document.Instance.myDatumPar.PPs.Clone();
-            temp.ConvertModel = 1;
-            temp.SPs = sevenpar;
+            calcDatumPar = new QUADATIA.CoordLib.QUADATIADatumPar();
+            calcDatumPar.SouceEllips = Document.Instance.myDatumPar.SouceEllips;
+            calcDatumPar.LocalEllips = Document.Instance.myDatumPar.LocalEllips;
+            calcDatumPar.ProjModel = Document.Instance.myDatumPar.ProjModel;
+            calcDatumPar.helmertformula = Document.Instance.myDatumPar.helmertformula;
+            calcDatumPar.PPs = Document.Instance.myDatumPar.PPs.Clone();
+            calcDatumPar.ConvertModel = 1;
+            calcDatumPar.SPs = sevenpar;
             for (int i = 0; i < listPoint.Count; i++)
             {
                 OnePt p = listPoint[i];
                 double t_x = 0;
                 double t_y = 0;
                 double t_h = 0;
-                QUADATIA.CoordLib.Coord.BLHtoxyh(temp, Document.Instance.myTempPar, p.B, p.L,p.H, ref t_x, ref t_y,ref t_h);
+                QUADATIA.CoordLib.Coord.BLHtoxyh(calcDatumPar, Document.Instance.myTempPar, p.B, p.L,p.H, ref t_x, ref t_y,ref t_h);
                 p.dx = p.x - t_x;
                 p.dy = p.y - t_y;
                 p.dh = p.h - t_h;
@@ -950,7 +950,7 @@ namespace CoordTool
         private void button1_Click(object sender, EventArgs e)
         {
             frmCoord.Instance.ctlCoord.DatumName = "Calculated";
-            frmCoord.Instance.ctlCoord.datumPar = temp.Clone() as QUADATIA.CoordLib.QUADATIADatumPar;
+            frmCoord.Instance.ctlCoord.datumPar = calcDatumPar.Clone() as QUADATIA.CoordLib.QUADATIADatumPar;
             frmCoord.Instance.ctlCoord.InitControl();
             frmCoord.Instance.ctlCoord.ShowDatum();
             frmCoord.Instance.ShowDialog();
