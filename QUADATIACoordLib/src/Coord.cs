@@ -501,7 +501,7 @@ namespace QUADATIA.CoordLib
         #region 角度格式
 
         /// <summary>
-        /// 角度文本 -> 弧度。code：1弧度，3 DD:MM:SS.ssssss(可带N/S/E/W)，4十进制度，
+        /// 角度文本 -> 弧度。code：1弧度，3 DD:MM:SS.ssssss(可带N/S/E/W，无冒号时同5)，4十进制度，
         /// 5 DD.MMSSssss，6 NMEA DDMM.mmmm，7 DDMM.mmmmmm，8秒。文本无效时抛出FormatException。
         /// </summary>
         public static double GetRadian(int code, string text, bool isLatitude)
@@ -535,6 +535,11 @@ namespace QUADATIA.CoordLib
                 case 1:
                     return sign * double.Parse(s, NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture);
                 case 3:
+                    if (s.IndexOf(':') < 0)
+                    {
+                        deg = SexagesimalToDegree(s, 1);
+                        break;
+                    }
                     string[] parts = s.Split(':');
                     if (parts.Length > 3)
                     {

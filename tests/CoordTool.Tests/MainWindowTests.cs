@@ -103,8 +103,8 @@ namespace CoordTool.Tests
         public void Files_and_GGA_logs_convert_line_by_line()
         {
             SetParameters();
-            Assert.Equal(Properties.Resources.strFinishedPointCount + "2|P1,3343377.9898,572102.2781,164.0164" + Environment.NewLine + "P2,3343377.9898,572102.2781,164.0164",
-                ConvertFile("btConvertFile_Click", "P1,30:12:30.000000N,114:45:00.000000E,25.5", "P2,30:12:30,114:45,25.5"));
+            Assert.Equal(Properties.Resources.strFinishedPointCount + "3|P1,3343377.9898,572102.2781,164.0164" + Environment.NewLine + "P2,3343377.9898,572102.2781,164.0164" + Environment.NewLine + "P3,3343189.5018,532786.0205,163.9643",
+                ConvertFile("btConvertFile_Click", "P1,30:12:30.000000N,114:45:00.000000E,25.5", "P2,30:12:30,114:45,25.5", "P3,30.1230,114.2030,25.5"));
             Assert.Equal(Properties.Resources.strIncorrectformat + "|P1,3343377.9898,572102.2781,164.0164",
                 ConvertFile("btConvertFile_Click", "P1,30:12:30.000000N,114:45:00.000000E,25.5", "P2,30.1230"));
             Assert.StartsWith(Properties.Resources.strFinishedPointCount + "1|P1,30:12:30.000000N,114:45:00.00000",
